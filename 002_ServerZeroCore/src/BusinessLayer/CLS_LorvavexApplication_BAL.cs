@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using LORVAVEX.EVRERA.BusinessLayer;
+using LORVAVEX.PROCNASA.BusinessLayer;
 using ServerZeroCore.EntityObjects;
 using ServerZeroCore.Global;
 using System.IO;

@@ -9,7 +9,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 
-using LORVAVEX.EVRERA.BusinessLayer;
+using LORVAVEX.PROCNASA.BusinessLayer;
 
 using ServerZeroCore.DataLayer;
 using ServerZeroCore.EntityObjects;
@@ -796,7 +796,7 @@ namespace ServerZeroCore.BusinessLayer
                 msg = string.Empty;
 
                 CLS_ServerZeroClient.Request request = new CLS_ServerZeroClient.Request();
-                request.ResquestType = CLS_ServerZeroClient.eRequestType.GET_STATUS;
+                request.ResquestType = CLS_ServerZeroClient.eRequestType.CheckModuleIsRunning;
                 request.RequestDate = DateTime.Now;
                 request.Description = "ServerZero está solicitando el estatus de la aplicación.";
 

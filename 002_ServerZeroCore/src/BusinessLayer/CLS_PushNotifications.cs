@@ -51,7 +51,7 @@ namespace ServerZeroCore.BusinessLayer
         /// </summary>
         public static bool SendPushNotification(PushNotificationInfo PushNotifInfo)
         {
-            var request = WebRequest.Create("https://onesignal.com/api/v1/notifications") as HttpWebRequest;
+            var request = WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["PushNotificationsUrl"] ?? "https://onesignal.com/api/v1/notifications") as HttpWebRequest;
 
             request.KeepAlive = true;
             request.Method = "POST";

@@ -1,4 +1,4 @@
-using LORVAVEX.EVRERA.BusinessLayer;
+using LORVAVEX.PROCNASA.BusinessLayer;
 using ServerZeroCore.Global;
 using ServerZeroCore.Properties;
 using System;

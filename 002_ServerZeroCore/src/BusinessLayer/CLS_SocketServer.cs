@@ -1,5 +1,5 @@
-using NASA.PROCNASA.BusinessLayer;
-using NASA.PROCNASA.TcpSocket;
+using LORVAVEX.PROCNASA.BusinessLayer;
+using LORVAVEX.PROCNASA.TcpSocket;
 using ServerZeroCore.EntityObjects;
 using ServerZeroCore.Global;
 using System;
@@ -121,14 +121,14 @@ namespace ServerZeroCore.BusinessLayer
 
                     if (ClientInfo.Id != "f4511e68-5489-47c4-ba17-c520719d3150")
                     {
-                        CLS_NasaApplication_Info App = new CLS_NasaApplication_Info();
+                        CLS_LorvavexApplication_Info App = new CLS_LorvavexApplication_Info();
                         App.Id = ClientInfo.Id;
                         App.Module = ClientInfo.Module;
                         App.Name = ClientInfo.Name;
                         App.Description = ClientInfo.Description;
 
                         bool IsNew;
-                        CLS_NasaApplication_BAL.SaveApplication(App, out IsNew);
+                        CLS_LorvavexApplication_BAL.SaveApplication(App, out IsNew);
 
                         if (IsNew)
                         {

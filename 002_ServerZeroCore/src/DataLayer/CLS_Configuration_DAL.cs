@@ -1,5 +1,5 @@
-using NASA.PROCNASA;
-using NASA.PROCNASA.BusinessLayer;
+using LORVAVEX.PROCNASA;
+using LORVAVEX.PROCNASA.BusinessLayer;
 using ServerZeroCore.EntityObjects;
 using ServerZeroCore.Global;
 using System;
@@ -1110,7 +1110,7 @@ namespace ServerZeroCore.DataLayer
         }
 
         /// <summary>
-        /// Returns true as soon as any task whose stored AppId column equals ApplicationId has at
+        /// Returns true as soon as any task whose AppId equals ApplicationId has at
         /// least one enabled schedule. It returns false when no task or no enabled schedule
         /// matches.
         /// </summary>
@@ -1118,9 +1118,9 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                // The AppId column holds the encrypted value written by InsertTask, so the
-                // comparison is against that stored form.
-                DS_Configuration.TaskRow[] TaskRows = Configuration.Task.Select(String.Format("{0}='{1}'", "AppId", ApplicationId)) as DS_Configuration.TaskRow[];
+                // The AppId column holds the encrypted value written by InsertTask, so the plain
+                // Id is encrypted the same way before it is compared.
+                DS_Configuration.TaskRow[] TaskRows = Configuration.Task.Select(String.Format("{0}='{1}'", "AppId", CLS_Encryption.Encrypt(ApplicationId))) as DS_Configuration.TaskRow[];
 
                 if (TaskRows != null && TaskRows.Length > 0)
                 {

@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using LORVAVEX.EVRERA.DataAccess;
+using LORVAVEX.PROCNASA.DataAccess;
 using System.Data.SqlClient;
 
 namespace ServerZeroCore.DataLayer

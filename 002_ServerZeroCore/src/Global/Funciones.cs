@@ -547,7 +547,7 @@ namespace ServerZeroCore.Global
                 case eTipoTarea.EJECUTAR_APLICACION:
                 case eTipoTarea.EJECUTAR_COMANDO_SQL:
                 case eTipoTarea.ENVIAR_CORREO:
-                case eTipoTarea.ENVIAR_NOTIFICACION:
+                case eTipoTarea.ENVIAR_NOTIFICACION_PUSH:
                     return true;
             }
             return false;
