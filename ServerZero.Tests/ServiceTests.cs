@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.ServiceProcess;
+using LORVAVEX.PROCNASA.BusinessLayer;
+using ServerZeroCore;
+using ServerZeroCore.BusinessLayer;
+using ServerZeroCore.EntityObjects;
+using Xunit;
+using static ServerZeroCore.Global.Enumeradores;
+
+namespace ServerZero.Tests
+{
+    /// <summary>The service as mono-service runs it: ServerZeroService.ServerZero with its one-second timer on the program's CONFIG/.</summary>
+    public class ServiceTests : IDisposable
+    {
+        private readonly ServiceBase service;
+
+        private readonly CLS_Configuration_BAL configuration;
+
+        private readonly int port = TestEnv.FreePort();
+
+        private bool stopped;
+
+        public ServiceTests()
+        {
+            TestEnv.Init();
+            string config = Path.Combine(TestEnv.Base, "CONFIG");
+            if (Directory.Exists(config)) Directory.Delete(config, true);
+            configuration = new CLS_Configuration_BAL();
+            configuration.SaveGeneralConfig(new CLS_GeneralConfig_Info { ServicePort = port });
+            service = (ServiceBase)Activator.CreateInstance(Assembly.Load("ServerZeroService").GetType("ServerZeroService.ServerZero"), true);
+            service.GetType().GetMethod("OnDebug").Invoke(service, null);
+            Assert.True(TestEnv.WaitFor(() => TestEnv.CanConnect(port)));
+        }
+
+        public void Dispose()
+        {
+            if (stopped) return;
+            stopped = true;
+            service.GetType().GetMethod("OnStop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, null);
+        }
+
+        private static string TodaysLog()
+        {
+            return File.ReadAllText(Path.Combine(TestEnv.Base, "LOG", DateTime.Now.ToString("yyyyMMdd") + ".txt"));
+        }
+
+        private static string EventLog()
+        {
+            return string.Join("\n", Directory.GetFiles(TestEnv.EventLogFolder, "*.log", SearchOption.AllDirectories).Select(File.ReadAllText));
+        }
+
+        /// <summary>An application connected as the maker's library connects, reading the server's messages one a line.</summary>
+        private sealed class RawApp : IDisposable
+        {
+            private readonly TcpClient tcp = new TcpClient();
+
+            private readonly StreamReader reader;
+
+            public RawApp(int port, string id)
+            {
+                tcp.Connect("127.0.0.1", port);
+                reader = new StreamReader(tcp.GetStream());
+                Send(CLS_ServerZeroClient.eMessageType.RegisterApp, new CLS_ServerZeroClient.Client_Info { Id = id, Module = "Ventas", Name = "Caja", Description = "Punto de venta" });
+            }
+
+            public void Send(CLS_ServerZeroClient.eMessageType type, object data)
+            {
+                byte[] line = System.Text.Encoding.UTF8.GetBytes(CLS_Json.SerializeObject(new CLS_ServerZeroClient.MessageType { Type = type, Data = CLS_Json.SerializeObject(data) }) + "\n");
+                tcp.GetStream().Write(line, 0, line.Length);
+            }
+
+            public bool ReadMonitoringStatus()
+            {
+                tcp.ReceiveTimeout = 10000;
+                CLS_ServerZeroClient.MessageType message = (CLS_ServerZeroClient.MessageType)CLS_Json.DeserializeObject(reader.ReadLine(), typeof(CLS_ServerZeroClient.MessageType));
+                Assert.Equal(CLS_ServerZeroClient.eMessageType.MonitoringStatus, message.Type);
+                return ((CLS_ServerZeroClient.MonitoringStatus)CLS_Json.DeserializeObject(message.Data, typeof(CLS_ServerZeroClient.MonitoringStatus))).IsMonitoring;
+            }
+
+            public void Dispose()
+            {
+                tcp.Close();
+            }
+        }
+
+        [Fact]
+        public void StartsLogsMovesItsListenerWithServicePortAndStops()
+        {
+            Assert.Contains("Inicia servicio de ServerZero.", TodaysLog());
+            Assert.Contains("Inicia servicio de ServerZero.", EventLog());
+
+            int newPort = TestEnv.FreePort();
+            configuration.SaveGeneralConfig(new CLS_GeneralConfig_Info { ServicePort = newPort });
+            Assert.True(TestEnv.WaitFor(() => TestEnv.CanConnect(newPort)));
+            Assert.False(TestEnv.CanConnect(port));
+
+            Dispose();
+            Assert.Contains("El servicio de ServerZero se ha detenido.", TodaysLog());
+            Assert.False(TestEnv.CanConnect(newPort));
+        }
+
+        [Fact]
+        public void RegistersApplicationsSendsTheirStatusAndListsThemToTheGui()
+        {
+            string appId = Guid.NewGuid().ToString();
+            string task = configuration.SaveTask(new CLS_Task_Info { TaskType = eTipoTarea.MONITOREAR_APLICACION, TaskDescription = "Caja", AppId = appId });
+            configuration.SaveScheduledTask(new CLS_ScheduledTask_Info { TaskKey = task, Periodicity = ePeriodicidad.MONITOREO });
+            // The service reloads its configuration every second.
+            System.Threading.Thread.Sleep(2000);
+
+            List<CLS_Client_Info> listed = null;
+            CLS_ServerZeroClient gui = new CLS_ServerZeroClient(new CLS_ServerZeroClient.Client_Info { Id = GeneralProperties.ServerZeroGUI_ID, Module = "ServerZero", Name = "ServerZero" });
+            gui.OnResponse += (sender, response) =>
+            {
+                if (response.Id == "CONNECTED_CLIENTS") listed = (List<CLS_Client_Info>)CLS_Json.DeserializeObject(response.Data, typeof(List<CLS_Client_Info>));
+            };
+            using (RawApp app = new RawApp(port, appId))
+            {
+                Assert.True(app.ReadMonitoringStatus());
+                CLS_LorvavexApplication_Info registered = CLS_LorvavexApplication_BAL.GetLorvavexApplication(appId);
+                Assert.Equal(new[] { "Ventas", "Caja", "Punto de venta" }, new[] { registered.Module, registered.Name, registered.Description });
+
+                gui.Connect("127.0.0.1", port, 500);
+                try
+                {
+                    Assert.True(TestEnv.WaitFor(() => listed != null && listed.Any(x => x.Id == appId)));
+                    gui.SendRequest(new CLS_ServerZeroClient.Request { Id = "SEND_NOT_MONITORING_STATUS", ResquestType = CLS_ServerZeroClient.eRequestType.Operation, Data = appId });
+                    Assert.False(app.ReadMonitoringStatus());
+                    gui.SendRequest(new CLS_ServerZeroClient.Request { Id = "SEND_MONITORING_STATUS", ResquestType = CLS_ServerZeroClient.eRequestType.Operation, Data = appId });
+                    Assert.True(app.ReadMonitoringStatus());
+                }
+                finally
+                {
+                    gui.Disconnect();
+                }
+            }
+        }
+
+        [Fact]
+        public void MonitoringClientRegistersWithTheMonitorAndAnswersItsCheck()
+        {
+            CLS_Configuration_BAL monitorConfiguration = TestEnv.NewConfiguration();
+            CLS_SocketServer monitor = TestEnv.StartServer(monitorConfiguration);
+            try
+            {
+                configuration.SaveGeneralConfig(new CLS_GeneralConfig_Info { ServicePort = port, IsMonitorable = true, ClientHostName = "127.0.0.1", ClientPort = monitor.Port });
+                Assert.True(TestEnv.WaitFor(() => monitor.FindClientById(GeneralProperties.ServerZeroService_ID) != null));
+
+                CLS_ServerZeroClient.Response response = monitor.SendRequest(GeneralProperties.ServerZeroService_ID, new CLS_ServerZeroClient.Request { ResquestType = CLS_ServerZeroClient.eRequestType.CheckModuleIsRunning });
+                Assert.True(response.OK, response.Description);
+
+                configuration.SaveGeneralConfig(new CLS_GeneralConfig_Info { ServicePort = port, IsMonitorable = false });
+                Assert.True(TestEnv.WaitFor(() => monitor.FindClientById(GeneralProperties.ServerZeroService_ID) == null));
+            }
+            finally
+            {
+                monitor.Stop();
+            }
+        }
+    }
+}
