@@ -1,5 +1,4 @@
 using ServerZeroCore;
-using ServerZeroCore.DS_ConfigurationTableAdapters;
 using System;
 using System.ComponentModel;
 using System.Data;

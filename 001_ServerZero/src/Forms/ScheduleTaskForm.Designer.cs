@@ -11,7 +11,7 @@ namespace ServerZero.Forms
 
     public ServerZeroCore.EntityObjects.CLS_ScheduledTask_Info ScheduledTaskInfo { get; set; }
 
-    public NASA.PROCNASA.BusinessLayer.CLS_ServerZeroClient Client { get; set; }
+    public LORVAVEX.PROCNASA.BusinessLayer.CLS_ServerZeroClient Client { get; set; }
 
     public System.Data.DataTable dtConditionalTasks = new System.Data.DataTable();
 

@@ -9,9 +9,6 @@ using ServerZeroCore.BusinessLayer;
 using ServerZeroCore.EntityObjects;
 using ServerZeroCore.Global;
 
-using NASA.DAL;
-using NASA.BusinessLayer;
-using NASA.Global;
 using ServerZero.Global;
 
 namespace ServerZero.Forms
@@ -48,7 +45,7 @@ namespace ServerZero.Forms
             // Monitoreo option is disabled.
             if(ServerZeroCore.Global.Funciones.IsMonitoringTask(ConfigurationBal, TaskInfo))
             {
-              ScheduledTaskInfo.Periodicity = ServerZeroCore.Global.Enumeradores.ePeriodicidad.Monitoreo;
+              ScheduledTaskInfo.Periodicity = ServerZeroCore.Global.Enumeradores.ePeriodicidad.MONITOREO;
             }
             else
             {
@@ -90,30 +87,30 @@ namespace ServerZero.Forms
         RetryTimespinEdit.DataBindings.Add("Value", ScheduledTaskInfo, "RetryTime");
 
         //Periodicidad
-        radioGroup1.Properties.Items[0].Value = ServerZeroCore.Global.Enumeradores.ePeriodicidad.Unico;
+        radioGroup1.Properties.Items[0].Value = ServerZeroCore.Global.Enumeradores.ePeriodicidad.FECHA_ESPECIFICA;
         // The item Values must be set before the switch below changes SelectedIndex. The change
         // handler reads Value, and while it is still null the handler skips choosing which fields
         // to show.
-        radioGroup1.Properties.Items[1].Value = ServerZeroCore.Global.Enumeradores.ePeriodicidad.Diario;
-        radioGroup1.Properties.Items[2].Value = ServerZeroCore.Global.Enumeradores.ePeriodicidad.Semanal;
-        radioGroup1.Properties.Items[3].Value = ServerZeroCore.Global.Enumeradores.ePeriodicidad.Mensual;
-        radioGroup1.Properties.Items[4].Value = ServerZeroCore.Global.Enumeradores.ePeriodicidad.Monitoreo;
+        radioGroup1.Properties.Items[1].Value = ServerZeroCore.Global.Enumeradores.ePeriodicidad.DIARIO;
+        radioGroup1.Properties.Items[2].Value = ServerZeroCore.Global.Enumeradores.ePeriodicidad.SEMANAL;
+        radioGroup1.Properties.Items[3].Value = ServerZeroCore.Global.Enumeradores.ePeriodicidad.MENSUAL;
+        radioGroup1.Properties.Items[4].Value = ServerZeroCore.Global.Enumeradores.ePeriodicidad.MONITOREO;
 
         switch(ScheduledTaskInfo.Periodicity)
         {
-          case  ServerZeroCore.Global.Enumeradores.ePeriodicidad.Unico:
+          case  ServerZeroCore.Global.Enumeradores.ePeriodicidad.FECHA_ESPECIFICA:
             radioGroup1.SelectedIndex = 0;
             break;
-          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.Diario:
+          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.DIARIO:
             radioGroup1.SelectedIndex = 1;
             break;
-          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.Semanal:
+          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.SEMANAL:
             radioGroup1.SelectedIndex = 2;
             break;
-          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.Mensual:
+          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.MENSUAL:
             radioGroup1.SelectedIndex = 3;
             break;
-          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.Monitoreo:
+          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.MONITOREO:
             radioGroup1.SelectedIndex = 4;
             break;
         }
@@ -209,20 +206,20 @@ namespace ServerZero.Forms
       {
         switch ((ServerZeroCore.Global.Enumeradores.ePeriodicidad)radioGroup1.Properties.Items[radioGroup1.SelectedIndex].Value)
         {
-          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.Unico:
+          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.FECHA_ESPECIFICA:
             DatelayoutControlItem.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
             TimelayoutControlItem.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
             FrequencylayoutControlItem.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
             break;
 
-          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.Diario:
+          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.DIARIO:
             TimelayoutControlItem.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
             FrequencylayoutControlItem.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
 
             OcurrencelayoutControlItem.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
             break;
 
-          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.Monitoreo:
+          case ServerZeroCore.Global.Enumeradores.ePeriodicidad.MONITOREO:
             MonitorTimelayoutControlItem.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Always;
 
             RetryTimelayoutControlItem.Visibility = DevExpress.XtraLayout.Utils.LayoutVisibility.Never;
@@ -265,28 +262,28 @@ namespace ServerZero.Forms
 
           switch (TaskInfo.TaskType)
           {
-            case ServerZeroCore.Global.Enumeradores.eTipoTarea.EjecutarAplicacion:
+            case ServerZeroCore.Global.Enumeradores.eTipoTarea.EJECUTAR_APLICACION:
               Conditions = ServerZeroCore.Global.Funciones.EnumToDictionary(typeof(ServerZeroCore.Global.Enumeradores.eEstatusEjecutarAplicacion));
               break;
-            case ServerZeroCore.Global.Enumeradores.eTipoTarea.EjecutarListaDeTareas:
+            case ServerZeroCore.Global.Enumeradores.eTipoTarea.LISTA_DE_TAREAS:
               Conditions = ServerZeroCore.Global.Funciones.EnumToDictionary(typeof(ServerZeroCore.Global.Enumeradores.eEstatusEjecutarListaDeTareas));
               break;
-            case ServerZeroCore.Global.Enumeradores.eTipoTarea.EjecutarProceso:
+            case ServerZeroCore.Global.Enumeradores.eTipoTarea.EJECUTAR_PROCESO:
               Conditions = ServerZeroCore.Global.Funciones.EnumToDictionary(typeof(ServerZeroCore.Global.Enumeradores.eEstatusEjecutarProceso));
               break;
-            case ServerZeroCore.Global.Enumeradores.eTipoTarea.EnviarEMail:
+            case ServerZeroCore.Global.Enumeradores.eTipoTarea.ENVIAR_CORREO:
               Conditions = ServerZeroCore.Global.Funciones.EnumToDictionary(typeof(ServerZeroCore.Global.Enumeradores.eEstatusEnviarCorreo));
               break;
-            case ServerZeroCore.Global.Enumeradores.eTipoTarea.EnviarPush:
+            case ServerZeroCore.Global.Enumeradores.eTipoTarea.ENVIAR_NOTIFICACION_PUSH:
               Conditions = ServerZeroCore.Global.Funciones.EnumToDictionary(typeof(ServerZeroCore.Global.Enumeradores.eEstatusEnviarNotificacionPush));
               break;
-            case ServerZeroCore.Global.Enumeradores.eTipoTarea.MonitorearAplicacion:
+            case ServerZeroCore.Global.Enumeradores.eTipoTarea.MONITOREAR_APLICACION:
               Conditions = ServerZeroCore.Global.Funciones.EnumToDictionary(typeof(ServerZeroCore.Global.Enumeradores.eEstatusMonitorearAplicación));
               break;
-            case ServerZeroCore.Global.Enumeradores.eTipoTarea.MonitorearBaseDeDatos:
+            case ServerZeroCore.Global.Enumeradores.eTipoTarea.MONITOREAR_BASE_DE_DATOS:
               Conditions = ServerZeroCore.Global.Funciones.EnumToDictionary(typeof(ServerZeroCore.Global.Enumeradores.eEstatusMonitorearBaseDeDatos));
               break;
-            case ServerZeroCore.Global.Enumeradores.eTipoTarea.MonitorearPing:
+            case ServerZeroCore.Global.Enumeradores.eTipoTarea.MONITOREAR_EQUIPO_EN_RED:
               Conditions = ServerZeroCore.Global.Funciones.EnumToDictionary(typeof(ServerZeroCore.Global.Enumeradores.eEstatusMonitorearEquipoEnRed));
               break;
           }

@@ -3,7 +3,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using NASA.PROCNASA.BusinessLayer;
+using LORVAVEX.PROCNASA.BusinessLayer;
 using ServerZero.Forms.BaseForms;
 using ServerZero.Global;
 using ServerZeroCore;
@@ -185,7 +185,7 @@ namespace ServerZero.Forms
 
                             DataRow row = exist ? rows[0] : ConnectedApps.NewRow();
 
-                            CLS_NasaApplication_Info applicationInfo = null;
+                            CLS_LorvavexApplication_Info applicationInfo = null;
                             // The application is looked up only for a new endpoint, or for a row
                             // whose Id is still blank. Rows already identified leave
                             // applicationInfo null and are not edited again.
@@ -193,14 +193,14 @@ namespace ServerZero.Forms
                             {
                                 if (!string.IsNullOrWhiteSpace(ci.Id))
                                 {
-                                    applicationInfo = CLS_NasaApplication_BAL.GetNasaApplication(ci.Id);
+                                    applicationInfo = CLS_LorvavexApplication_BAL.GetLorvavexApplication(ci.Id);
                                 }
 
                                 // An unknown or missing Id still produces a row, with placeholder
                                 // name and module and the description "Sin identificar".
                                 if (applicationInfo == null)
                                 {
-                                    applicationInfo = new CLS_NasaApplication_Info()
+                                    applicationInfo = new CLS_LorvavexApplication_Info()
                                     {
                                         Name = "...",
                                         Module = "...",
@@ -325,17 +325,17 @@ namespace ServerZero.Forms
 
                             switch ((Enumeradores.ePeriodicidad)dr.Periodicity)
                             {
-                                case Enumeradores.ePeriodicidad.Indefinido:
+                                case Enumeradores.ePeriodicidad.INDEFINIDO:
                                     strPeriodicity = "Sin definir";
                                     break;
-                                case Enumeradores.ePeriodicidad.FechaEspecifica:
+                                case Enumeradores.ePeriodicidad.FECHA_ESPECIFICA:
                                     strPeriodicity = "Fecha específica";
                                     if (serviceAndTaskEnabled)
                                     {
                                         executionInfo = CLS_Monitor_BAL.IsTimeToExecuteDateTask(sTaskInfo);
                                     }
                                     break;
-                                case Enumeradores.ePeriodicidad.Diario:
+                                case Enumeradores.ePeriodicidad.DIARIO:
                                     strPeriodicity = "Diario";
                                     if (serviceAndTaskEnabled)
                                     {
@@ -343,15 +343,15 @@ namespace ServerZero.Forms
                                     }
                                     showOcurrences = true;
                                     break;
-                                case Enumeradores.ePeriodicidad.Semanal:
+                                case Enumeradores.ePeriodicidad.SEMANAL:
                                     strPeriodicity = "Semanal";
                                     showOcurrences = true;
                                     break;
-                                case Enumeradores.ePeriodicidad.Mensual:
+                                case Enumeradores.ePeriodicidad.MENSUAL:
                                     strPeriodicity = "Mensual";
                                     showOcurrences = true;
                                     break;
-                                case Enumeradores.ePeriodicidad.Monitoreo:
+                                case Enumeradores.ePeriodicidad.MONITOREO:
                                     strPeriodicity = "Monitoreo";
                                     if (serviceAndTaskEnabled)
                                     {
@@ -442,7 +442,7 @@ namespace ServerZero.Forms
                                     // other periodicity.
                                     if (nextTimeSpan.TotalSeconds < 0)
                                     {
-                                        if (dr.Periodicity == (int)Enumeradores.ePeriodicidad.FechaEspecifica)
+                                        if (dr.Periodicity == (int)Enumeradores.ePeriodicidad.FECHA_ESPECIFICA)
                                         {
                                             row["NextExecDate"] = "Finalizado";
                                         }
@@ -998,7 +998,7 @@ namespace ServerZero.Forms
                 if (e.Action == DataRowAction.Delete)
                 {
                     CLS_Task_Info tInfo = ConfigurationBal.GetEntityTask(e.Row.TaskKey);
-                    if (tInfo.TaskType == Enumeradores.eTipoTarea.Monitoreo)
+                    if (tInfo.TaskType == Enumeradores.eTipoTarea.MONITOREAR_APLICACION)
                     {
                         Funciones.SendMonitoringStatus(ConfigurationBal, Client, tInfo, false);
                     }
@@ -1020,7 +1020,7 @@ namespace ServerZero.Forms
                 if (e.Action == DataRowAction.Add || e.Action == DataRowAction.Change)
                 {
                     CLS_Task_Info tInfo = ConfigurationBal.GetEntityTask(e.Row.TaskKey);
-                    if (tInfo.TaskType == Enumeradores.eTipoTarea.Monitoreo)
+                    if (tInfo.TaskType == Enumeradores.eTipoTarea.MONITOREAR_APLICACION)
                     {
                         Funciones.SendMonitoringStatus(ConfigurationBal, Client, tInfo);
                     }

@@ -1,7 +1,7 @@
 using ServerZero.Forms.BaseForms;
 using ServerZero.Global;
 using ServerZeroCore.BusinessLayer;
-using ServerZeroCore.DS_Configuration;
+using static ServerZeroCore.DS_Configuration;
 using ServerZeroCore.EntityObjects;
 using ServerZeroCore.Global;
 using System;
@@ -11,6 +11,7 @@ using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Funciones = ServerZero.Global.Funciones;
 
 namespace ServerZero.Forms
 {
@@ -256,37 +257,37 @@ namespace ServerZero.Forms
         {
             switch (TaskType)
             {
-                case Enumeradores.eTipoTarea.EnviarCorreoElectronico:
+                case Enumeradores.eTipoTarea.EJECUTAR_APLICACION:
                     PerformTaskForm(new Tasks.ExecuteApplicationForm(ConfigurationBal), TaskInfo, Parent);
 
                     break;
-                case Enumeradores.eTipoTarea.EjecutarRestAPI:
+                case Enumeradores.eTipoTarea.LISTA_DE_TAREAS:
                     PerformTaskForm(new Tasks.ExecuteTaskListForm(ConfigurationBal), TaskInfo, Parent);
 
                     break;
-                case Enumeradores.eTipoTarea.MonitorearEquipoEnRed:
+                case Enumeradores.eTipoTarea.ENVIAR_CORREO:
                     PerformTaskForm(new Tasks.SendMailTaskForm(ConfigurationBal), TaskInfo, Parent);
 
                     break;
-                case Enumeradores.eTipoTarea.MonitorearAplicacion:
+                case Enumeradores.eTipoTarea.ENVIAR_NOTIFICACION_PUSH:
                     PerformTaskForm(new Tasks.TaskForm4(ConfigurationBal), TaskInfo, Parent);
 
                     break;
-                case Enumeradores.eTipoTarea.MonitorearSQLServer:
+                case Enumeradores.eTipoTarea.MONITOREAR_APLICACION:
                     PerformTaskForm(new Tasks.TaskForm5(ConfigurationBal), TaskInfo, Parent);
 
                     break;
-                case Enumeradores.eTipoTarea.EjecutarAplicacion:
+                case Enumeradores.eTipoTarea.MONITOREAR_BASE_DE_DATOS:
                     PerformTaskForm(new Tasks.TaskForm6(ConfigurationBal), TaskInfo, Parent);
 
                     break;
-                case Enumeradores.eTipoTarea.EjecutarProceso:
+                case Enumeradores.eTipoTarea.MONITOREAR_EQUIPO_EN_RED:
                     PerformTaskForm(new Tasks.TaskForm7(ConfigurationBal), TaskInfo, Parent);
 
                     break;
-                case Enumeradores.eTipoTarea.Desconocida:
+                case Enumeradores.eTipoTarea.NINGUNO:
                     break;
-                case Enumeradores.eTipoTarea.EnviarNotificacionPush:
+                case Enumeradores.eTipoTarea.EJECUTAR_PROCESO:
                     PerformTaskForm(new Tasks.TaskForm8(ConfigurationBal), TaskInfo, Parent);
 
                     break;

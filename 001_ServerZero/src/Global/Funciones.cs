@@ -122,7 +122,7 @@ namespace ServerZero.Global
                 // Nothing is sent, and no error is raised, unless the task is an application
                 // monitoring task with a non-blank AppId. The monitoring state is read from the
                 // configuration.
-                if (TaskInfo!=null && !string.IsNullOrWhiteSpace(TaskInfo.AppId) && TaskInfo.TaskType == Enumeradores.eTipoTarea.MonitorearAplicacion)
+                if (TaskInfo!=null && !string.IsNullOrWhiteSpace(TaskInfo.AppId) && TaskInfo.TaskType == Enumeradores.eTipoTarea.MONITOREAR_APLICACION)
                 {
                     bool IsMonitoring = ConfigurationBal.ApplicationIsMonitoring(TaskInfo.AppId);
                     SendMonitoringStatus(ConfigurationBal, Client, TaskInfo, IsMonitoring);                                        
@@ -151,12 +151,12 @@ namespace ServerZero.Global
             {
                 // The same filter is repeated here so that callers passing a known state are
                 // limited to the same tasks.
-                if (TaskInfo != null && !string.IsNullOrWhiteSpace(TaskInfo.AppId) && TaskInfo.TaskType == Enumeradores.eTipoTarea.MonitorearAplicacion)
+                if (TaskInfo != null && !string.IsNullOrWhiteSpace(TaskInfo.AppId) && TaskInfo.TaskType == Enumeradores.eTipoTarea.MONITOREAR_APLICACION)
                 {
                     CLS_ServerZeroClient.Request request = new CLS_ServerZeroClient.Request();
                     // The request id alone carries the state; the data is only the AppId.
                     request.Id = IsMonitoring ? "SEND_MONITORING_STATUS" : "SEND_NOT_MONITORING_STATUS";
-                    request.ResquestType = CLS_ServerZeroClient.eRequestType.Text;
+                    request.ResquestType = CLS_ServerZeroClient.eRequestType.Operation;
                     request.Data = TaskInfo.AppId;
                     Client.SendRequest(request);
                 }
