@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
-using System.Reflection;
-using System.ServiceProcess;
 using LORVAVEX.PROCNASA.BusinessLayer;
 using ServerZeroCore;
 using ServerZeroCore.BusinessLayer;
@@ -14,34 +12,18 @@ using static ServerZeroCore.Global.Enumeradores;
 
 namespace ServerZero.Tests
 {
-    /// <summary>The service as mono-service runs it: ServerZeroService.ServerZero with its one-second timer on the program's CONFIG/.</summary>
+    /// <summary>The service's jobs: start and stop, the socket server, the monitoring client.</summary>
     public class ServiceTests : IDisposable
     {
-        private readonly ServiceBase service;
+        private readonly Service service = new Service();
 
-        private readonly CLS_Configuration_BAL configuration;
+        private CLS_Configuration_BAL configuration => service.Configuration;
 
-        private readonly int port = TestEnv.FreePort();
-
-        private bool stopped;
-
-        public ServiceTests()
-        {
-            TestEnv.Init();
-            string config = Path.Combine(TestEnv.Base, "CONFIG");
-            if (Directory.Exists(config)) Directory.Delete(config, true);
-            configuration = new CLS_Configuration_BAL();
-            configuration.SaveGeneralConfig(new CLS_GeneralConfig_Info { ServicePort = port });
-            service = (ServiceBase)Activator.CreateInstance(Assembly.Load("ServerZeroService").GetType("ServerZeroService.ServerZero"), true);
-            service.GetType().GetMethod("OnDebug").Invoke(service, null);
-            Assert.True(TestEnv.WaitFor(() => TestEnv.CanConnect(port)));
-        }
+        private int port => service.Port;
 
         public void Dispose()
         {
-            if (stopped) return;
-            stopped = true;
-            service.GetType().GetMethod("OnStop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, null);
+            service.Dispose();
         }
 
         private static string TodaysLog()
@@ -55,7 +37,7 @@ namespace ServerZero.Tests
         }
 
         /// <summary>An application connected as the maker's library connects, reading the server's messages one a line.</summary>
-        private sealed class RawApp : IDisposable
+        internal sealed class RawApp : IDisposable
         {
             private readonly TcpClient tcp = new TcpClient();
 
@@ -99,7 +81,7 @@ namespace ServerZero.Tests
             Assert.True(TestEnv.WaitFor(() => TestEnv.CanConnect(newPort)));
             Assert.False(TestEnv.CanConnect(port));
 
-            Dispose();
+            service.Dispose();
             Assert.Contains("El servicio de ServerZero se ha detenido.", TodaysLog());
             Assert.False(TestEnv.CanConnect(newPort));
         }

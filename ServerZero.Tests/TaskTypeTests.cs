@@ -47,7 +47,7 @@ namespace ServerZero.Tests
         }
 
         [Fact]
-        public void ExecuteApplicationThroughTheScheduledTaskQueuesItAndSignalsEvent1000()
+        public void ExecuteApplicationThroughTheScheduledTaskQueuesItForServerZeroExec()
         {
             string queue = Path.Combine(TestEnv.Base, "TEMP", "APPEXEC");
             if (Directory.Exists(queue)) Directory.Delete(queue, true);
@@ -56,9 +56,10 @@ namespace ServerZero.Tests
 
             Assert.Equal("APLICACION_EJECUTADA_CORRECTAMENTE", run.Status);
             Assert.True(CLS_WinTaskScheduler.ServerZeroTaskExists());
-            CLS_ExcuteApp_Info queued = (CLS_ExcuteApp_Info)LORVAVEX.PROCNASA.BusinessLayer.CLS_Json.DeserializeObject(File.ReadAllText(Directory.GetFiles(queue, "*.szt").Single()), typeof(CLS_ExcuteApp_Info));
-            Assert.Equal(new[] { "/usr/bin/touch", file }, new[] { queued.ApplicationPath, queued.Params });
             Assert.Contains(Directory.GetFiles(TestEnv.EventLogFolder, "*.log", SearchOption.AllDirectories).Select(File.ReadAllText), x => x.Contains("InstanceID: 1000") && x.Contains(file));
+            // Event 1000 starts the scheduled task, "ServerZero.exe EXEC", which runs the queued program.
+            Assert.True(TestEnv.WaitFor(() => File.Exists(file), 30000));
+            Assert.Empty(Directory.GetFiles(queue, "*.szt"));
         }
 
         [Fact]
@@ -104,9 +105,9 @@ namespace ServerZero.Tests
         public void PushNotificationReachesThePushService()
         {
             string folder = Path.GetDirectoryName(TestEnv.TempFile("x"));
-            using (Peer push = Peer.StandIn("PushServiceStandIn.exe", "18555 " + folder + " CLAVE"))
+            using (Peer push = Peer.StandIn("PushServiceStandIn.exe", "18565 " + folder + " CLAVE"))
             {
-                Assert.True(TestEnv.WaitFor(() => TestEnv.CanConnect(18555)), push.Output);
+                Assert.True(TestEnv.WaitFor(() => TestEnv.CanConnect(18565)), push.Output);
                 CLS_Bitacora_Info run = Run(new CLS_Task_Info { TaskType = eTipoTarea.ENVIAR_NOTIFICACION_PUSH, Authorization = "CLAVE", AppId = "app-1", Title = "Aviso", Message = "Servidor caído", Index = 2, User = "token-a" + Environment.NewLine + "token-b" + Environment.NewLine + "TOKEN-A" });
                 Assert.Equal("NOTIFICACION_PUSH_ENVIADA", run.Status);
                 string received = File.ReadAllText(Path.Combine(folder, "received.jsonl"));
