@@ -451,7 +451,7 @@ namespace DevExpress.XtraEditors
     {
         private readonly TextBox text = new TextBox { Dock = DockStyle.Fill, ReadOnly = true };
         private readonly Button button = new Button { Dock = DockStyle.Right, Width = 22 };
-        private ToolStripDropDown dropDown;
+        private PopupDropDown dropDown;
 
         public PopupContainerEdit()
         {
@@ -476,7 +476,7 @@ namespace DevExpress.XtraEditors
             }
             if (dropDown == null)
             {
-                dropDown = new ToolStripDropDown { Padding = Padding.Empty };
+                dropDown = new PopupDropDown { Padding = Padding.Empty };
                 dropDown.Items.Add(new ToolStripControlHost(control) { AutoSize = false, Size = control.Size, Margin = Padding.Empty, Padding = Padding.Empty });
             }
             control.Visible = true;
@@ -486,7 +486,13 @@ namespace DevExpress.XtraEditors
 
         public void ClosePopup()
         {
-            dropDown?.Close();
+            dropDown?.Dismiss();
+        }
+
+        /// <summary>Dismiss closes the popup as Escape does, which on Mono also gives the keyboard back.</summary>
+        private class PopupDropDown : ToolStripDropDown
+        {
+            public void Dismiss() => ProcessDialogKey(Keys.Escape);
         }
 
         /// <summary>Also disposes the popup, which holds the popup control once it was shown.</summary>

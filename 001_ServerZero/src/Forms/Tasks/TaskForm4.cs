@@ -139,6 +139,7 @@ namespace ServerZero.Forms.Tasks
             // 
             UsertextBox.Height = 70;
             UsertextBox.Multiline = true;
+            UsertextBox.AcceptsReturn = true;
             UsertextBox.Name = "UsertextBox";
             UsertextBox.ScrollBars = ScrollBars.Vertical;
             AddField("Usuarios o tokens:", UsertextBox);
