@@ -290,6 +290,8 @@ namespace DevExpress.XtraEditors
         {
             Height = upDown.Height;
             upDown.ValueChanged += (s, e) => EditValue = upDown.Value;
+            // Mono's NumericUpDown keeps typed text out of Value; it is taken when the editor is left.
+            upDown.Validated += (s, e) => { decimal typed; if (decimal.TryParse(upDown.Text, out typed)) EditValue = typed; };
             Controls.Add(upDown);
             EditValue = 0m;
         }
