@@ -90,20 +90,20 @@ namespace ServerZero.Forms.BaseForms
                     return;
                 }
 
-                CLS_Task_Info Task = TaskInfo ?? new CLS_Task_Info();
-                CLS_Task_Info Previous = TaskInfo;
-                TaskInfo = Task;
+                if (TaskInfo == null)
+                {
+                    TaskInfo = new CLS_Task_Info();
+                }
                 string Message = ReadTask();
                 if (Message != null)
                 {
-                    TaskInfo = Previous;
                     MessageBox.Show(Message, "Información", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
 
-                Task.TaskType = TaskType;
-                Task.TaskDescription = TaskDescriptiontextBox.Text.Trim();
-                Task.Key = ConfigurationBal.SaveTask(Task);
+                TaskInfo.TaskType = TaskType;
+                TaskInfo.TaskDescription = TaskDescriptiontextBox.Text.Trim();
+                TaskInfo.Key = ConfigurationBal.SaveTask(TaskInfo);
                 DialogResult = DialogResult.OK;
                 Close();
             }
