@@ -123,6 +123,38 @@ namespace ServerZero.Tests
             }
         }
 
+        private static void RetryTimePassed(string scheduled)
+        {
+            CLS_Execution_Info state = CLS_Monitor_BAL.LoadLastScheduledTaskExecution(scheduled);
+            state.LastExecution = DateTime.Now.AddMinutes(-2);
+            CLS_Monitor_BAL.SaveLastScheduledTaskExecution(scheduled, state);
+        }
+
+        [Fact]
+        public void FailedRunWithNoRetriesRequestedIsRetriedOnceEachRetryTime()
+        {
+            CLS_Configuration_BAL configuration = TestEnv.NewConfiguration();
+            string missing = TestEnv.SaveTask(configuration, new CLS_Task_Info { TaskType = eTipoTarea.EJECUTAR_APLICACION, Path = TestEnv.TempFile("no-existe"), BackgroundApp = true });
+            CLS_ScheduledTask_Info schedule = configuration.GetEntityScheduledTask(TestEnv.ScheduleOnce(configuration, missing));
+            schedule.Retries = 0;
+            string scheduled = configuration.SaveScheduledTask(schedule);
+            CLS_SocketServer server = TestEnv.StartServer(configuration);
+            try
+            {
+                Assert.Single(TestEnv.RunDue(configuration, server, scheduled));
+                RetryTimePassed(scheduled);
+                List<CLS_Bitacora_Info> retried = TestEnv.RunDue(configuration, server, scheduled);
+                Assert.Equal(new[] { "PROGRAMADO", "REINTENTO" }, retried.Select(x => x.ExecutingMode));
+                Assert.Single(retried.Select(x => x.ExecutionKey).Distinct());
+                Assert.Equal(2, CLS_Monitor_BAL.LoadLastScheduledTaskExecution(scheduled).CurrentAttempt);
+                Assert.Equal(2, TestEnv.RunDue(configuration, server, scheduled).Count);
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
         [Fact]
         public void DatedTaskThatSucceedsRunsOnce()
         {

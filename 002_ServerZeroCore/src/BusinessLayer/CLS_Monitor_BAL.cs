@@ -437,9 +437,8 @@ namespace ServerZeroCore.BusinessLayer
                         ModoEjecucion = eModoEjecucion.REINTENTO;
                         // Conditional tasks for a failure run only on every Retries-th consecutive
                         // failed attempt. For example, with Retries = 3 they run at attempts 3, 6,
-                        // 9. A Retries of zero makes this modulo throw DivideByZeroException, and
-                        // ExecutingTasks then catches and logs it.
-                        if (ExecutionInfo.CurrentAttempt % ScheduledTaskInfo.Retries == 0)
+                        // 9. With Retries = 0 they are not set off here.
+                        if (ScheduledTaskInfo.Retries > 0 && ExecutionInfo.CurrentAttempt % ScheduledTaskInfo.Retries == 0)
                             PerformConditionalTasks = true;
 
                         // All retries of one failing run share the execution key of the first
