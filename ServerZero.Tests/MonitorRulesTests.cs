@@ -156,6 +156,34 @@ namespace ServerZero.Tests
         }
 
         [Fact]
+        public void RunThatSucceedsOnlyAfterItsRetriesIsLoggedWithTheAfterRetriesStatus()
+        {
+            CLS_Configuration_BAL configuration = TestEnv.NewConfiguration();
+            string program = TestEnv.TempFile("aparece");
+            string scheduled = TestEnv.ScheduleOnce(configuration, TestEnv.SaveTask(configuration, new CLS_Task_Info { TaskType = eTipoTarea.EJECUTAR_APLICACION, Path = program, BackgroundApp = true }));
+            CLS_SocketServer server = TestEnv.StartServer(configuration);
+            try
+            {
+                // Retries 1: the first run and two retries fail, the third retry succeeds.
+                TestEnv.RunDue(configuration, server, scheduled);
+                for (int retry = 0; retry < 2; retry++)
+                {
+                    RetryTimePassed(scheduled);
+                    TestEnv.RunDue(configuration, server, scheduled);
+                }
+                System.IO.File.Copy("/bin/true", program);
+                RetryTimePassed(scheduled);
+                CLS_Bitacora_Info last = TestEnv.RunDue(configuration, server, scheduled).Last();
+                Assert.Equal("APLICACION_EJECUTADA_CORRECTAMENTE_DESPUES_DE_REINTENTOS", last.Status);
+                Assert.True(last.Success);
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        [Fact]
         public void DatedTaskThatSucceedsRunsOnce()
         {
             CLS_Configuration_BAL configuration = TestEnv.NewConfiguration();
