@@ -21,6 +21,13 @@ namespace ServerZero.Tests
             CLS_Monitor_BAL.SaveLastScheduledTaskExecution(schedule.Key, new CLS_Execution_Info { LastExecution = last, CurrentAttempt = attempt, Ocurrences = ocurrences });
         }
 
+        private static void RetryTimePassed(string scheduled)
+        {
+            CLS_Execution_Info state = CLS_Monitor_BAL.LoadLastScheduledTaskExecution(scheduled);
+            state.LastExecution = DateTime.Now.AddMinutes(-2);
+            CLS_Monitor_BAL.SaveLastScheduledTaskExecution(scheduled, state);
+        }
+
         [Fact]
         public void DatedTaskIsDueOnceItsDateComesThenOnlyForRetries()
         {
@@ -108,9 +115,7 @@ namespace ServerZero.Tests
                 // Not again before RetryTime has passed.
                 Assert.Equal(2, TestEnv.RunDue(configuration, server, scheduled).Count);
 
-                CLS_Execution_Info state = CLS_Monitor_BAL.LoadLastScheduledTaskExecution(scheduled);
-                state.LastExecution = DateTime.Now.AddMinutes(-2);
-                CLS_Monitor_BAL.SaveLastScheduledTaskExecution(scheduled, state);
+                RetryTimePassed(scheduled);
                 List<CLS_Bitacora_Info> retried = TestEnv.RunDue(configuration, server, scheduled);
                 Assert.Equal(new[] { "PROGRAMADO", "CONDICIONAL", "REINTENTO", "CONDICIONAL", "CONDICIONAL" }, retried.Select(x => x.ExecutingMode));
                 Assert.Single(retried.Select(x => x.ExecutionKey).Distinct());
@@ -121,13 +126,6 @@ namespace ServerZero.Tests
             {
                 server.Stop();
             }
-        }
-
-        private static void RetryTimePassed(string scheduled)
-        {
-            CLS_Execution_Info state = CLS_Monitor_BAL.LoadLastScheduledTaskExecution(scheduled);
-            state.LastExecution = DateTime.Now.AddMinutes(-2);
-            CLS_Monitor_BAL.SaveLastScheduledTaskExecution(scheduled, state);
         }
 
         [Fact]
