@@ -16,6 +16,13 @@ namespace LORVAVEX.PROCNASA.TcpSocket
         public delegate void ClientReceiveHandler(CLS_ConnectedClient sender, string message);
         public delegate void ClientDisconnectHandler(CLS_ConnectedClient sender);
 
+        /// <summary>
+        /// Held by CLS_Server while SocketAccepted's handlers run and here while OnDisconnected's run: a peer that
+        /// closes before the accepting handler has attached OnDisconnected and listed the client is reported after
+        /// that, and the handlers that list and unlist clients never run at once.
+        /// </summary>
+        internal static readonly object Dispatch = new object();
+
         private readonly object sendLock = new object();
         private ClientReceiveHandler receive;
         private int reading;
@@ -104,7 +111,10 @@ namespace LORVAVEX.PROCNASA.TcpSocket
             Close();
             if (lost)
             {
-                OnDisconnected?.Invoke(this);
+                lock (Dispatch)
+                {
+                    OnDisconnected?.Invoke(this);
+                }
             }
         }
     }

@@ -38,7 +38,10 @@ namespace LORVAVEX.PROCNASA.TcpSocket
                 while (true)
                 {
                     Socket socket = current.AcceptSocket();
-                    SocketAccepted?.Invoke(this, new SocketAcceptedEventHandler(socket));
+                    lock (CLS_ConnectedClient.Dispatch)
+                    {
+                        SocketAccepted?.Invoke(this, new SocketAcceptedEventHandler(socket));
+                    }
                 }
             }
             catch (Exception)
