@@ -205,6 +205,12 @@ namespace ServerZero.Tests
             }
         }
 
+        /// <summary>The application's row in the connected applications, once the service has registered it.</summary>
+        private static DataRow Registered(DataTable connectedApps)
+        {
+            return connectedApps.Rows.Cast<DataRow>().FirstOrDefault(r => r["Id"].Equals(GeneralProperties.ServerZeroService_ID));
+        }
+
         [Fact]
         public void GeneralSettingsMoveTheServiceAndTheMainWindowFollowsListingConnectedAppsAndTheLog()
         {
@@ -224,11 +230,10 @@ namespace ServerZero.Tests
                     application.Port = newPort;
                     application.Connect();
                 })
-                .When<ScheduledTasksForm>(f => Ui.Field<DataTable>(f, "ConnectedApps").Rows.Count == 1, f => Ui.Click(f, "ConnectedAppsbarButtonItem"))
+                .When<ScheduledTasksForm>(f => Registered(Ui.Field<DataTable>(f, "ConnectedApps")) != null, f => Ui.Click(f, "ConnectedAppsbarButtonItem"))
                 .When<ConnectedAppsForm>(f =>
                 {
-                    DataRow app = f.ConnectedApps.Rows[0];
-                    Assert.Equal(new[] { GeneralProperties.ServerZeroService_ID, "ServerZeroService" }, new[] { app["Id"], app["Name"] });
+                    Assert.Equal("ServerZeroService", Registered(f.ConnectedApps)["Name"]);
                     application.Disconnect();
                 })
                 .When<ConnectedAppsForm>(f => f.ConnectedApps.Rows.Count == 0, f => Ui.Click(f, "CerrarsimpleButton"))
@@ -301,9 +306,8 @@ namespace ServerZero.Tests
         {
             using (Process process = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
             {
-                string output = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
-                return output.Trim();
+                Assert.True(process.WaitForExit(30000), file + " " + arguments + ": sin terminar en 30 s");
+                return process.StandardOutput.ReadToEnd().Trim();
             }
         }
     }

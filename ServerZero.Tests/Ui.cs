@@ -50,17 +50,27 @@ namespace ServerZero.Tests
         private static Control StartWindowThread()
         {
             Control invoker = null;
+            Exception error = null;
             ManualResetEvent ready = new ManualResetEvent(false);
             Thread thread = new Thread(() =>
             {
-                invoker = new Control();
-                IntPtr handle = invoker.Handle;
+                // The test host drops an exception of this thread (legacyUnhandledExceptionPolicy): it is handed to the test instead.
+                try
+                {
+                    invoker = new Control();
+                    IntPtr handle = invoker.Handle;
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
                 ready.Set();
-                Application.Run();
+                if (error == null) Application.Run();
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            ready.WaitOne();
+            if (!ready.WaitOne(60000)) throw new TimeoutException("El hilo de ventanas no creó su primera ventana en 60 s");
+            if (error != null) throw new InvalidOperationException("El hilo de ventanas no arrancó: " + error.GetBaseException().Message, error);
             return invoker;
         }
 
