@@ -117,6 +117,28 @@ namespace ServerZero.Tests
         }
 
         [Fact]
+        public void ALoadWhileTheFileIsSavedFindsItWhole()
+        {
+            // The service's tick loads the file every second while the GUI saves it.
+            CLS_Configuration_BAL configuration = TestEnv.NewConfiguration();
+            CLS_Task_Info task = new CLS_Task_Info { TaskType = eTipoTarea.EJECUTAR_APLICACION, TaskDescription = "Tarea", Path = "/bin/true" };
+            task.Key = configuration.SaveTask(task);
+            DateTime until = DateTime.Now.AddSeconds(2);
+            Exception saveError = null;
+            System.Threading.Thread saver = new System.Threading.Thread(() =>
+            {
+                try { while (DateTime.Now < until) { configuration.SaveTask(task); } }
+                catch (Exception ex) { saveError = ex; }
+            });
+            saver.Start();
+            while (DateTime.Now < until) { Assert.NotNull(new CLS_Configuration_BAL(configuration.ConfigurationPath).GetEntityTask(task.Key)); }
+            Assert.True(saver.Join(30000), "Las escrituras no terminaron en 30 s");
+
+            Assert.Null(saveError);
+            Assert.Empty(Directory.GetFiles(configuration.ConfigurationPath, "*.BACKUP"));
+        }
+
+        [Fact]
         public void ApplicationIsMonitoringWhileAnEnabledScheduleWatchesIt()
         {
             CLS_Configuration_BAL configuration = TestEnv.NewConfiguration();

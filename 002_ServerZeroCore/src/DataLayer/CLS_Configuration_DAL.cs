@@ -108,7 +108,7 @@ namespace ServerZeroCore.DataLayer
         }
 
         /// <summary>
-        /// Writes the whole DataSet, overwriting the file, and recreates the folder if it was
+        /// Writes the whole DataSet in place of the file, and recreates the folder if it was
         /// deleted.
         /// </summary>
         public void SaveConfiguration()
@@ -119,7 +119,12 @@ namespace ServerZeroCore.DataLayer
                 if (!Directory.Exists(ConfigurationPath)) { Directory.CreateDirectory(ConfigurationPath); }
 
                 string ConfigurationFilePath = Path.Combine(ConfigurationPath, Properties.Resources.ConfigurationName);
-                Configuration.WriteXml(ConfigurationFilePath);
+                // The DataSet is written to a new file beside it that then takes its place in one
+                // step, so a load meanwhile (the service loads it every second) finds the old file
+                // or the new one whole, never half written.
+                string newFilePath = Path.Combine(ConfigurationPath, Guid.NewGuid().ToString("N") + ".tmp");
+                Configuration.WriteXml(newFilePath);
+                if (File.Exists(ConfigurationFilePath)) { File.Replace(newFilePath, ConfigurationFilePath, null); } else { File.Move(newFilePath, ConfigurationFilePath); }
             }
             catch (Exception ex)
             {
