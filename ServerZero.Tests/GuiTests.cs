@@ -306,8 +306,9 @@ namespace ServerZero.Tests
         {
             using (Process process = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
             {
+                System.Threading.Tasks.Task<string> output = process.StandardOutput.ReadToEndAsync();
                 Assert.True(process.WaitForExit(30000), file + " " + arguments + ": sin terminar en 30 s");
-                return process.StandardOutput.ReadToEnd().Trim();
+                return output.Result.Trim();
             }
         }
     }
