@@ -12,7 +12,7 @@ namespace ServerZero.Tests
     {
         private static CLS_Bitacora_Info Line(string mode, string key, string scheduledKey = "")
         {
-            return new CLS_Bitacora_Info { ScheduledTaskKey = scheduledKey, TaskKey = "T", TaskType = "ENVIAR_CORREO", Description = "Correo", Periodicity = "DIARIO", ExecutionDate = DateTime.Now, Status = "CORREO_ENVIADO", Success = true, ExecutingMode = mode, Message = "m", ExecutionKey = key };
+            return new CLS_Bitacora_Info { ScheduledTaskKey = scheduledKey, TaskKey = "T", TaskType = "ENVIAR_CORREO", Description = "Correo | diario", Periodicity = "DIARIO", ExecutionDate = DateTime.Now, Status = "CORREO_ENVIADO", Success = true, ExecutingMode = mode, Message = "Falla en C:\\temp\\|\r\nde nuevo", ExecutionKey = key };
         }
 
         [Fact]
@@ -26,7 +26,8 @@ namespace ServerZero.Tests
             CLS_Bitacora_BAL bitacora = new CLS_Bitacora_BAL();
             List<CLS_Bitacora_Info> read = bitacora.GetBitacora(DateTime.Today.AddDays(-1), DateTime.Today).Where(x => x.ExecutionKey == key || x.ExecutionKey == other).ToList();
             Assert.Equal(5, read.Count);
-            Assert.Equal(new object[] { "S1", "T", "ENVIAR_CORREO", "Correo", "DIARIO", "CORREO_ENVIADO", true, "PROGRAMADO", "m" },
+            // A '|', a '\' and a line break in the free texts come back as they were written.
+            Assert.Equal(new object[] { "S1", "T", "ENVIAR_CORREO", "Correo | diario", "DIARIO", "CORREO_ENVIADO", true, "PROGRAMADO", "Falla en C:\\temp\\|\r\nde nuevo" },
                 new object[] { read[0].ScheduledTaskKey, read[0].TaskKey, read[0].TaskType, read[0].Description, read[0].Periodicity, read[0].Status, read[0].Success, read[0].ExecutingMode, read[0].Message });
 
             List<CLS_Bitacora_Info> grouped = bitacora.GetBitacora(read);

@@ -37,6 +37,14 @@ namespace ServerZero.Tests
             Assert.Equal(new object[] { "clave", "app-1", 1, 7, 2 }, new object[] { push.Authorization, push.AppId, push.Index, push.ProjectId, push.Priority });
             Assert.Equal(new[] { dbKey, pushKey }, loaded.GetEntityTask(listKey).TasksList.Select(x => x.TaskKey));
 
+            // A copy inserted with the original's key still on it gets members of its own; the original keeps its.
+            CLS_Task_Info copy = loaded.GetEntityTask(listKey);
+            copy.TasksList.RemoveAt(1);
+            string copyKey = new ServerZeroCore.DataLayer.CLS_Configuration_DAL(loaded.ConfigurationPath).InsertTask(copy);
+            loaded = Reload(loaded);
+            Assert.Equal(new[] { dbKey, pushKey }, loaded.GetEntityTask(listKey).TasksList.Select(x => x.TaskKey));
+            Assert.Equal(new[] { dbKey }, loaded.GetEntityTask(copyKey).TasksList.Select(x => x.TaskKey));
+
             // Editing a list replaces its members; deleting it removes them with it.
             CLS_Task_Info list = loaded.GetEntityTask(listKey);
             list.TasksList.RemoveAt(0);
@@ -44,7 +52,7 @@ namespace ServerZero.Tests
             Assert.Equal(new[] { pushKey }, Reload(loaded).GetEntityTask(listKey).TasksList.Select(x => x.TaskKey));
             Assert.True(loaded.DeleteTask(listKey));
             Assert.Null(Reload(loaded).GetEntityTask(listKey));
-            Assert.Equal(0, Reload(loaded).Configuration.TaskGroup.Rows.Count);
+            Assert.Equal(new[] { copyKey }, Reload(loaded).Configuration.TaskGroup.Rows.Cast<System.Data.DataRow>().Select(x => (string)x["TaskListKey"]));
         }
 
         [Fact]
@@ -105,14 +113,22 @@ namespace ServerZero.Tests
         }
 
         [Fact]
-        public void UnreadableFileIsSetAsideAndAnEmptyConfigurationTakesItsPlace()
+        public void ALockedFileFailsTheLoadAndAnUnparsableOneIsSetAsideForAnEmptyConfiguration()
         {
             CLS_Configuration_BAL configuration = TestEnv.NewConfiguration();
             string file = Directory.GetFiles(configuration.ConfigurationPath, "*.xml").Single();
-            File.WriteAllText(file, "<DS_Configuration><Task>");
+            configuration.SaveTask(new CLS_Task_Info { TaskType = eTipoTarea.EJECUTAR_APLICACION, TaskDescription = "Tarea", Path = "/bin/true" });
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+                Assert.Contains("Sharing violation", Assert.ThrowsAny<Exception>(() => Reload(configuration)).Message);
+            }
+            Assert.Single(Reload(configuration).Configuration.Task.Rows);
 
+            // The rows read before the error are not kept.
+            File.WriteAllText(file, "<DS_Configuration><Task><Key>A</Key><TaskType>1</TaskType></Task><Task>");
             CLS_Configuration_BAL loaded = Reload(configuration);
             Assert.Equal(0, loaded.Configuration.Task.Rows.Count);
+            Assert.Equal(0, Reload(configuration).Configuration.Task.Rows.Count);
             Assert.Single(Directory.GetFiles(configuration.ConfigurationPath, "*.BACKUP"));
         }
 

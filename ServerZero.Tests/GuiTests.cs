@@ -285,7 +285,8 @@ namespace ServerZero.Tests
             string file = TestEnv.TempFile("exec.txt");
             string queue = Path.Combine(TestEnv.Base, "TEMP", "APPEXEC");
             if (Directory.Exists(queue)) Directory.Delete(queue, true);
-            ServerZeroCore.Global.Funciones.CreateTempTaskToExecute(Guid.NewGuid().ToString("N"), new CLS_ExcuteApp_Info { ApplicationPath = "/usr/bin/touch", Params = file });
+            // The program writes more than a pipe holds before it touches the file.
+            ServerZeroCore.Global.Funciones.CreateTempTaskToExecute(Guid.NewGuid().ToString("N"), new CLS_ExcuteApp_Info { ApplicationPath = "/bin/sh", Params = "-c \"seq 100000; touch " + file + "\"" });
             using (Process exec = Process.Start(new ProcessStartInfo("mono", Path.Combine(TestEnv.Base, "ServerZero.exe") + " EXEC") { UseShellExecute = false }))
             {
                 Assert.True(exec.WaitForExit(30000));

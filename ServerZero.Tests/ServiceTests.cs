@@ -107,10 +107,29 @@ namespace ServerZero.Tests
                 CLS_LorvavexApplication_Info registered = CLS_LorvavexApplication_BAL.GetLorvavexApplication(appId);
                 Assert.Equal(new[] { "Ventas", "Caja", "Punto de venta" }, new[] { registered.Module, registered.Name, registered.Description });
 
+                CLS_ServerZeroClient.Request toGui = null;
+                gui.OnResquest += (sender, request) => toGui = request;
                 gui.Connect("127.0.0.1", port, 500);
                 try
                 {
                     Assert.True(TestEnv.WaitFor(() => listed != null && listed.Any(x => x.Id == appId)));
+                    // A request to the GUI reaches it as a request.
+                    CLS_ServerZeroClient.Request hello = new CLS_ServerZeroClient.Request { ResquestType = CLS_ServerZeroClient.eRequestType.HelloWorld };
+                    Assert.True(service.Server.SendRequestToGUI(hello));
+                    Assert.True(TestEnv.WaitFor(() => toGui != null && toGui.Id == hello.Id));
+
+                    // Connections that come and go while the clients are looked up and listed leave both whole.
+                    string logBefore = TodaysLog();
+                    DateTime until = DateTime.Now.AddSeconds(2);
+                    System.Threading.Thread churn = new System.Threading.Thread(() => { while (DateTime.Now < until) using (new TcpClient("127.0.0.1", port)) { } });
+                    churn.Start();
+                    while (DateTime.Now < until)
+                    {
+                        service.Server.SendConnectedClientsToGUI();
+                        Assert.NotNull(service.Server.FindClientById(appId));
+                    }
+                    Assert.True(churn.Join(30000), "Las conexiones no terminaron en 30 s");
+                    Assert.DoesNotContain("SendConnectedClients:", TodaysLog().Substring(logBefore.Length));
                     gui.SendRequest(new CLS_ServerZeroClient.Request { Id = "SEND_NOT_MONITORING_STATUS", ResquestType = CLS_ServerZeroClient.eRequestType.Operation, Data = appId });
                     Assert.False(app.ReadMonitoringStatus());
                     gui.SendRequest(new CLS_ServerZeroClient.Request { Id = "SEND_MONITORING_STATUS", ResquestType = CLS_ServerZeroClient.eRequestType.Operation, Data = appId });
@@ -133,8 +152,12 @@ namespace ServerZero.Tests
                 configuration.SaveGeneralConfig(new CLS_GeneralConfig_Info { ServicePort = port, IsMonitorable = true, ClientHostName = "127.0.0.1", ClientPort = monitor.Port });
                 Assert.True(TestEnv.WaitFor(() => monitor.FindClientById(GeneralProperties.ServerZeroService_ID) != null));
 
-                CLS_ServerZeroClient.Response response = monitor.SendRequest(GeneralProperties.ServerZeroService_ID, new CLS_ServerZeroClient.Request { ResquestType = CLS_ServerZeroClient.eRequestType.CheckModuleIsRunning });
-                Assert.True(response.OK, response.Description);
+                // Two checks at once each get their own answer.
+                CLS_ServerZeroClient.Response[] responses = new CLS_ServerZeroClient.Response[2];
+                System.Threading.Thread[] checks = Enumerable.Range(0, 2).Select(i => new System.Threading.Thread(() => responses[i] = monitor.SendRequest(GeneralProperties.ServerZeroService_ID, new CLS_ServerZeroClient.Request { ResquestType = CLS_ServerZeroClient.eRequestType.CheckModuleIsRunning }))).ToArray();
+                foreach (System.Threading.Thread check in checks) check.Start();
+                Assert.All(checks, check => Assert.True(check.Join(30000), "La consulta no terminó en 30 s"));
+                Assert.All(responses, response => Assert.True(response != null && response.OK, response?.Description));
 
                 configuration.SaveGeneralConfig(new CLS_GeneralConfig_Info { ServicePort = port, IsMonitorable = false });
                 Assert.True(TestEnv.WaitFor(() => monitor.FindClientById(GeneralProperties.ServerZeroService_ID) == null));

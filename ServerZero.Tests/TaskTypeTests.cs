@@ -108,10 +108,10 @@ namespace ServerZero.Tests
             using (Peer push = Peer.StandIn("PushServiceStandIn.exe", "18565 " + folder + " CLAVE"))
             {
                 Assert.True(TestEnv.WaitFor(() => TestEnv.CanConnect(18565)), push.Output);
-                CLS_Bitacora_Info run = Run(new CLS_Task_Info { TaskType = eTipoTarea.ENVIAR_NOTIFICACION_PUSH, Authorization = "CLAVE", AppId = "app-1", Title = "Aviso", Message = "Servidor caído", Index = 2, User = "token-a" + Environment.NewLine + "token-b" + Environment.NewLine + "TOKEN-A" });
+                CLS_Bitacora_Info run = Run(new CLS_Task_Info { TaskType = eTipoTarea.ENVIAR_NOTIFICACION_PUSH, Authorization = "CLAVE", AppId = "app-1", Title = "Aviso", Message = "Servidor \"web\" caído en C:\\srv", Index = 2, User = "token-a" + Environment.NewLine + "token-b" + Environment.NewLine + "TOKEN-A" });
                 Assert.Equal("NOTIFICACION_PUSH_ENVIADA", run.Status);
                 string received = File.ReadAllText(Path.Combine(folder, "received.jsonl"));
-                Assert.Contains("Servidor caído", received);
+                Assert.Contains("Servidor \\\"web\\\" caído en C:\\\\srv", received);
                 Assert.Contains("\"token-a\"", received);
                 Assert.DoesNotContain("TOKEN-A", received);
 
@@ -170,17 +170,18 @@ namespace ServerZero.Tests
         public void ExecuteProcessCallsTheNewestPluginDll()
         {
             string folder = Path.GetDirectoryName(TestEnv.TempFile("x"));
-            foreach (string version in new[] { "1.0", "2.0" })
+            // Version 10 is newer than 9, and ProcesoExtra is another plug-in.
+            foreach (string name in new[] { "Proceso.v1.0", "Proceso.v9.0", "Proceso.v10.0", "ProcesoExtra" })
             {
                 CompilerResults built = new CSharpCodeProvider().CompileAssemblyFromSource(
-                    new CompilerParameters(new[] { "System.dll" }, Path.Combine(folder, "Proceso.v" + version + ".dll")),
-                    "public class CLS_Execute { public string ExecuteOption(string parameters, string folder) { if (parameters == \"falla\") return \"Parámetro inválido\"; System.IO.File.WriteAllText(System.IO.Path.Combine(folder, \"hecho.txt\"), \"" + version + ":\" + parameters); return null; } }");
+                    new CompilerParameters(new[] { "System.dll" }, Path.Combine(folder, name + ".dll")),
+                    "public class CLS_Execute { public string ExecuteOption(string parameters, string folder) { if (parameters == \"falla\") return \"Parámetro inválido\"; System.IO.File.WriteAllText(System.IO.Path.Combine(folder, \"hecho.txt\"), \"" + name + ":\" + parameters); return null; } }");
                 Assert.False(built.Errors.HasErrors);
             }
 
             CLS_Bitacora_Info run = Run(new CLS_Task_Info { TaskType = eTipoTarea.EJECUTAR_PROCESO, Path = Path.Combine(folder, "Proceso.v1.0.dll"), Parameters = "cierre" });
-            Assert.Equal(new[] { "PROCESO_EJECUTADO_CORRECTAMENTE", "DLL ejecutado: Proceso.v2.0.dll" }, new[] { run.Status, run.Message });
-            Assert.Equal("2.0:cierre", File.ReadAllText(Path.Combine(folder, "hecho.txt")));
+            Assert.Equal(new[] { "PROCESO_EJECUTADO_CORRECTAMENTE", "DLL ejecutado: Proceso.v10.0.dll" }, new[] { run.Status, run.Message });
+            Assert.Equal("Proceso.v10.0:cierre", File.ReadAllText(Path.Combine(folder, "hecho.txt")));
 
             CLS_Bitacora_Info failed = Run(new CLS_Task_Info { TaskType = eTipoTarea.EJECUTAR_PROCESO, Path = Path.Combine(folder, "Proceso.v1.0.dll"), Parameters = "falla" });
             Assert.Equal(new[] { "PROCESO_NO_EJECUTADO_CORRECTAMENTE", "Parámetro inválido" }, new[] { failed.Status, failed.Message });

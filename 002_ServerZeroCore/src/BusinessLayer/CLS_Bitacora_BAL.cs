@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ServerZeroCore.EntityObjects;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace ServerZeroCore.BusinessLayer
 {
@@ -30,15 +31,15 @@ namespace ServerZeroCore.BusinessLayer
                 Line.AppendFormat("{0}|", BitacoraInfo.ScheduledTaskKey);
                 Line.AppendFormat("{0}|", BitacoraInfo.TaskKey);
                 Line.AppendFormat("{0}|", BitacoraInfo.TaskType);
-                Line.AppendFormat("{0}|", BitacoraInfo.Description);
+                Line.AppendFormat("{0}|", Escape(BitacoraInfo.Description));
                 Line.AppendFormat("{0}|", BitacoraInfo.Periodicity);
                 Line.AppendFormat("{0}|", BitacoraInfo.ExecutionDate);
                 Line.AppendFormat("{0}|", BitacoraInfo.Status);
                 Line.AppendFormat("{0}|", BitacoraInfo.Success);
                 Line.AppendFormat("{0}|", BitacoraInfo.ExecutingMode);
-                // A Description or Message containing '|' shifts the later columns when the line
-                // is parsed back.
-                Line.AppendFormat("{0}|", BitacoraInfo.Message);
+                // Description and Message are free text: Escape keeps a '|' or a line break in them
+                // from shifting the columns or splitting the line.
+                Line.AppendFormat("{0}|", Escape(BitacoraInfo.Message));
                 // The trailing '|' after the last field gives 12 pieces on split, which is what
                 // the Values.Length > 11 check expects.
                 Line.AppendFormat("{0}|", BitacoraInfo.ExecutionKey);
@@ -84,14 +85,15 @@ namespace ServerZeroCore.BusinessLayer
                 {
                     foreach (var Line in File.ReadAllLines(FilePath))
                     {
-                        string[] Values = Line.Split('|');
+                        // Splits on each '|' that Escape did not write.
+                        string[] Values = Regex.Split(Line, @"(?<=(?:^|[^\\])(?:\\\\)*)\|");
                         if (Values.Length > 11)
                         {
                             CLS_Bitacora_Info BitacoraInfo = new CLS_Bitacora_Info();
                             BitacoraInfo.ScheduledTaskKey = Values[0].ToString();
                             BitacoraInfo.TaskKey = Values[1].ToString();
                             BitacoraInfo.TaskType = Values[2].ToString();
-                            BitacoraInfo.Description = Values[3].ToString();
+                            BitacoraInfo.Description = Unescape(Values[3].ToString());
                             BitacoraInfo.Periodicity = Values[4].ToString();
                             // ExecutionDate and Success were written with the current culture, so
                             // parsing relies on the same culture as when saved.
@@ -99,7 +101,7 @@ namespace ServerZeroCore.BusinessLayer
                             BitacoraInfo.Status = Values[6].ToString();
                             BitacoraInfo.Success = Convert.ToBoolean(Values[7].ToString());
                             BitacoraInfo.ExecutingMode = Values[8].ToString();
-                            BitacoraInfo.Message = Values[9].ToString();
+                            BitacoraInfo.Message = Unescape(Values[9].ToString());
                             BitacoraInfo.ExecutionKey = Values[10].ToString();
 
                             BitacoraList.Add(BitacoraInfo);
@@ -196,6 +198,20 @@ namespace ServerZeroCore.BusinessLayer
             {
                 throw new Exception(string.Format("GetBitacora: {0}", ex.Message));
             }
+        }
+
+        /// <summary>
+        /// Writes '\', '|' and line breaks of a text field as \\, \|, \r and \n, so the line keeps
+        /// its columns; Unescape reads them back.
+        /// </summary>
+        private static string Escape(string Value)
+        {
+            return (Value ?? string.Empty).Replace("\\", "\\\\").Replace("|", "\\|").Replace("\r", "\\r").Replace("\n", "\\n");
+        }
+
+        private static string Unescape(string Value)
+        {
+            return Regex.Replace(Value, @"\\([\\|rn])", m => m.Groups[1].Value == "r" ? "\r" : m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value);
         }
         #endregion
     }

@@ -368,9 +368,8 @@ namespace ServerZeroCore.BusinessLayer
                 throw new Exception("No se recibió la configuración de tareas.");
             }
             DateTime execution_date = DateTime.Now;
-            // Stays boxed int 0 when TaskInfo is null or the type is unmatched. In that case
-            // Enum.GetName on int throws, and the catch below logs it, but the entry is still
-            // added to LastTaskResults.
+            // Stays boxed int 0 when TaskInfo is null or the type is unmatched; the log entry
+            // then shows that number as its status.
             object result = 0;
             string message = string.Empty;
             if (TaskInfo != null)
@@ -489,7 +488,7 @@ namespace ServerZeroCore.BusinessLayer
                 BitacoraInfo.TaskType = Enum.GetName(TaskInfo.TaskType.GetType(), TaskInfo.TaskType);
                 BitacoraInfo.Description = TaskInfo.TaskDescription;
                 BitacoraInfo.ExecutionDate = execution_date;
-                BitacoraInfo.Status = Enum.GetName(result.GetType(), result);
+                BitacoraInfo.Status = result is Enum ? Enum.GetName(result.GetType(), result) : result.ToString();
                 BitacoraInfo.Success = ExecutedSuccessfully((int)result);
                 BitacoraInfo.Message = message;
                 // Conditional and task-list runs log under the parent run's stored key, so their
@@ -838,11 +837,12 @@ namespace ServerZeroCore.BusinessLayer
                 // el nombre del servicio se obtiene sin la versión
                 string dllname = rx.Replace(Path.GetFileNameWithoutExtension(FileInfo.Name.ToLower()), "");
                 
-                // tomando una lista de los dlls hermanos del servicio para ordenarlos de forma desc
-                // y tomar el mas reciente
+                // tomando una lista de los dlls hermanos del servicio (mismo nombre sin la versión)
+                // para ordenarlos por versión de forma desc y tomar el mas reciente; uno sin versión
+                // queda al final
                 var DLLFilePath = new DirectoryInfo(FileInfo.DirectoryName).GetFiles("*.dll")
-                       .Where(x => x.Name.StartsWith(dllname, StringComparison.OrdinalIgnoreCase))
-                       .OrderByDescending(x => x.Name)
+                       .Where(x => rx.Replace(Path.GetFileNameWithoutExtension(x.Name.ToLower()), "") == dllname)
+                       .OrderByDescending(x => Version.TryParse(rx.Match(x.Name.ToLower()).Value.TrimStart('.', 'v'), out Version DllVersion) ? DllVersion : new Version())
                        .ToArray();
 
                 string SelectedDllFilePath = string.Empty;

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Web;
 
 namespace ServerZeroCore.BusinessLayer
 {
@@ -45,9 +46,9 @@ namespace ServerZeroCore.BusinessLayer
         }
 
         /// <summary>
-        /// Builds the request body by string formatting, so values are inserted as-is without JSON
-        /// escaping; a quote or backslash in any text produces invalid JSON. Returns true or
-        /// throws.
+        /// Builds the request body by string formatting. The free texts (app id, titles,
+        /// descriptions, messages, priority, tokens, filter values) go in through Json, so a quote,
+        /// backslash or line break in them keeps the JSON valid. Returns true or throws.
         /// </summary>
         public static bool SendPushNotification(PushNotificationInfo PushNotifInfo)
         {
@@ -62,7 +63,7 @@ namespace ServerZeroCore.BusinessLayer
             StringBuilder JSONtoSend = new StringBuilder();
 
             JSONtoSend.AppendLine("{");
-            JSONtoSend.AppendFormat("\"app_id\": \"{0}\", {1}", PushNotifInfo.App_Id, Environment.NewLine);
+            JSONtoSend.AppendFormat("\"app_id\": \"{0}\", {1}", Json(PushNotifInfo.App_Id), Environment.NewLine);
             // DataInfo and its Tasks list must not be null; GetData iterates Tasks without a null
             // check.
             JSONtoSend.AppendFormat("\"data\": {0}, {1}", GetData(PushNotifInfo.DataInfo), Environment.NewLine);
@@ -128,14 +129,14 @@ namespace ServerZeroCore.BusinessLayer
                 Tasks.AppendFormat("\"claveProgramacion\": \"{0}\",{1}", TaskInfo.ScheduledTaskKey, Environment.NewLine);
                 Tasks.AppendFormat("\"tarea\": \"{0}\",{1}", TaskInfo.TaskKey, Environment.NewLine);
                 Tasks.AppendFormat("\"nombre\": \"{0}\",{1}", TaskInfo.TaskType, Environment.NewLine);
-                Tasks.AppendFormat("\"descripcion\": \"{0}\",{1}", TaskInfo.Description, Environment.NewLine);
+                Tasks.AppendFormat("\"descripcion\": \"{0}\",{1}", Json(TaskInfo.Description), Environment.NewLine);
                 Tasks.AppendFormat("\"periodicidad\": \"{0}\",{1}", TaskInfo.Periodicity, Environment.NewLine);
                 // ToString uses the current culture, so the date text differs between machines
                 // with different regional settings.
                 Tasks.AppendFormat("\"ultimaVerificacion\": \"{0}\",{1}", TaskInfo.ExecutionDate.ToString(), Environment.NewLine);
                 Tasks.AppendFormat("\"estatus\": \"{0}\",{1}", TaskInfo.Status, Environment.NewLine);
                 Tasks.AppendFormat("\"modoEjecucion\": \"{0}\",{1}", TaskInfo.ExecutingMode, Environment.NewLine);
-                Tasks.AppendFormat("\"mensaje\": \"{0}\",{1}", TaskInfo.Message, Environment.NewLine);
+                Tasks.AppendFormat("\"mensaje\": \"{0}\",{1}", Json(TaskInfo.Message), Environment.NewLine);
                 // bool.ToString gives "True"/"False"; lowering it yields the JSON literals
                 // true/false, so this value is left unquoted.
                 Tasks.AppendFormat("\"tareaCorrecta\": {0} {1}", TaskInfo.Success.ToString().ToLower(), Environment.NewLine);
@@ -145,10 +146,10 @@ namespace ServerZeroCore.BusinessLayer
             StringBuilder JSONtoSend = new StringBuilder();
 
             JSONtoSend.AppendLine("{");
-            JSONtoSend.AppendFormat("\"titulo\": \"{0}\",{1}", DataInfo.Title, Environment.NewLine);
-            JSONtoSend.AppendFormat("\"descripcion\": \"{0}\",{1}", DataInfo.Description, Environment.NewLine);
+            JSONtoSend.AppendFormat("\"titulo\": \"{0}\",{1}", Json(DataInfo.Title), Environment.NewLine);
+            JSONtoSend.AppendFormat("\"descripcion\": \"{0}\",{1}", Json(DataInfo.Description), Environment.NewLine);
             JSONtoSend.AppendFormat("\"fechaNotificacion\": \"{0}\",{1}", DataInfo.NotificationDate.ToString(), Environment.NewLine);
-            JSONtoSend.AppendFormat("\"prioridad\": \"{0}\",{1}", DataInfo.Priority, Environment.NewLine);
+            JSONtoSend.AppendFormat("\"prioridad\": \"{0}\",{1}", Json(DataInfo.Priority), Environment.NewLine);
             JSONtoSend.AppendFormat("\"procesos\": [{0}]{1}", Tasks.ToString(), Environment.NewLine);
             JSONtoSend.AppendLine("}");
 
@@ -173,7 +174,7 @@ namespace ServerZeroCore.BusinessLayer
                 {
                     UsersTokens.Append(",");
                 }
-                UsersTokens.AppendFormat("\"{0}\"", Token);
+                UsersTokens.AppendFormat("\"{0}\"", Json(Token));
             }
 
             return UsersTokens.ToString();
@@ -186,8 +187,8 @@ namespace ServerZeroCore.BusinessLayer
             StringBuilder Contents = new StringBuilder();
 
             Contents.AppendLine("{");
-            Contents.AppendFormat("\"en\": \"{0}\", {1}", message, Environment.NewLine);
-            Contents.AppendFormat("\"es\": \"{0}\"{1}", message, Environment.NewLine);
+            Contents.AppendFormat("\"en\": \"{0}\", {1}", Json(message), Environment.NewLine);
+            Contents.AppendFormat("\"es\": \"{0}\"{1}", Json(message), Environment.NewLine);
             Contents.AppendLine("}");
 
             return Contents.ToString();
@@ -216,7 +217,7 @@ namespace ServerZeroCore.BusinessLayer
                 CurrentFilter.AppendFormat("\"field\": \"{0}\", {1}", Filter.Field, Environment.NewLine);
                 CurrentFilter.AppendFormat("\"key\": \"{0}\", {1}", Filter.Key, Environment.NewLine);
                 CurrentFilter.AppendFormat("\"relation\": \"{0}\", {1}", Filter.Relation, Environment.NewLine);
-                CurrentFilter.AppendFormat("\"value\": \"{0}\" {1}", Filter.Value, Environment.NewLine);
+                CurrentFilter.AppendFormat("\"value\": \"{0}\" {1}", Json(Filter.Value), Environment.NewLine);
                 CurrentFilter.AppendLine("}");
 
                 Result.Append(CurrentFilter);
@@ -247,6 +248,13 @@ namespace ServerZeroCore.BusinessLayer
                 new FilterInfo { Field = "tag", Key = "project", Relation = "=", Value = Convert.ToString(projectId) },
                 new FilterInfo("AND") { Field = "tag", Key = "priority", Relation = "=", Value = Convert.ToString(Priority) }
             };
+        }
+        /// <summary>
+        /// The text as it goes between the quotes of a JSON string.
+        /// </summary>
+        private static string Json(string Value)
+        {
+            return HttpUtility.JavaScriptStringEncode(Value);
         }
     }
 }

@@ -82,17 +82,20 @@ namespace ServerZeroCore.BusinessLayer
 
                 if (ConnectedClients != null && ConnectedClients.Count > 0)
                 {
-                    foreach (CLS_ConnectedClient ClientInfo in ConnectedClients)
+                    lock (ConnectedClients)
                     {
-                        try
+                        foreach (CLS_ConnectedClient ClientInfo in ConnectedClients)
                         {
-                            if (ClientInfo.ClientSocket != null)
-                                ClientInfo.Close();
+                            try
+                            {
+                                if (ClientInfo.ClientSocket != null)
+                                    ClientInfo.Close();
+                            }
+                            catch { }
                         }
-                        catch { }
-                    }
 
-                    ConnectedClients.Clear();
+                        ConnectedClients.Clear();
+                    }
                 }
             }
             catch (Exception Ex)
@@ -198,16 +201,21 @@ namespace ServerZeroCore.BusinessLayer
 
                 if (ClientRequests != null && ClientRequests.Count > 0)
                 {
-                    RequestInfo RequestInfo = FindRequestInfo(Response.RequestId);
-
-                    if (RequestInfo!=null)
+                    // Under the lock that SendRequest holds to take its request out, so no signal
+                    // comes for a request that has already given up waiting.
+                    lock (ClientRequests)
                     {
-                        RequestInfo.response = Response;
-                        
-                        if (RequestInfo.FromMonitoring)
-                            ReceiveDone_monitoring.Set();
-                        else
-                            ReceiveDone.Set();
+                        RequestInfo RequestInfo = FindRequestInfo(Response.RequestId);
+
+                        if (RequestInfo!=null)
+                        {
+                            RequestInfo.response = Response;
+                            
+                            if (RequestInfo.FromMonitoring)
+                                ReceiveDone_monitoring.Set();
+                            else
+                                ReceiveDone.Set();
+                        }
                     }
                 }
             }
@@ -258,7 +266,7 @@ namespace ServerZeroCore.BusinessLayer
                 if (ConnClientInfo != null && ConnClientInfo.ClientSocket != null)
                 {
                     string FinalMessage = CLS_Json.SerializeObject(new CLS_ServerZeroClient.MessageType() {
-                        Type = CLS_ServerZeroClient.eMessageType.Response,
+                        Type = CLS_ServerZeroClient.eMessageType.Request,
                         Data = CLS_Json.SerializeObject(request)
                     });
 
@@ -315,14 +323,17 @@ namespace ServerZeroCore.BusinessLayer
                 {
                     List<CLS_Client_Info> Aux = new List<CLS_Client_Info>();
                     
-                    foreach (CLS_ConnectedClient Client in ConnectedClients)
+                    lock (ConnectedClients)
                     {
-                        if (Client.Id != "f4511e68-5489-47c4-ba17-c520719d3150")
+                        foreach (CLS_ConnectedClient Client in ConnectedClients)
                         {
-                            CLS_Client_Info Ci = new CLS_Client_Info();
-                            Ci.Id = Client.Id;
-                            Ci.EndPoint = Client.EndPoint.ToString();
-                            Aux.Add(Ci);
+                            if (Client.Id != "f4511e68-5489-47c4-ba17-c520719d3150")
+                            {
+                                CLS_Client_Info Ci = new CLS_Client_Info();
+                                Ci.Id = Client.Id;
+                                Ci.EndPoint = Client.EndPoint.ToString();
+                                Aux.Add(Ci);
+                            }
                         }
                     }
 
@@ -347,6 +358,9 @@ namespace ServerZeroCore.BusinessLayer
         /// <returns></returns>
         public CLS_ServerZeroClient.Response SendRequest(string ClientId, CLS_ServerZeroClient.Request request, bool isMonitoring = false)
         {
+            // Each kind has one event for its answer, so its requests go one at a time: a second
+            // waits here until the first has its answer or gives up.
+            Monitor.Enter(isMonitoring ? ReceiveDone_monitoring : ReceiveDone);
             try
             {
                 //Limpiar flag de respuesta recibida.
@@ -378,7 +392,8 @@ namespace ServerZeroCore.BusinessLayer
                     Data = CLS_Json.SerializeObject(request)
                 });
 
-                ClientRequests.Add(new RequestInfo() { request = request, FromMonitoring = isMonitoring  });
+                lock (ClientRequests)
+                    ClientRequests.Add(new RequestInfo() { request = request, FromMonitoring = isMonitoring  });
 
                 ConnClientInfo.Send(FinalMessage);
 
@@ -426,10 +441,14 @@ namespace ServerZeroCore.BusinessLayer
             {
                 if (request != null)
                 {
-                    RequestInfo RequestInfo = FindRequestInfo(request.Id);
-                    if (RequestInfo != null)
-                        ClientRequests.Remove(RequestInfo);
+                    lock (ClientRequests)
+                    {
+                        RequestInfo RequestInfo = FindRequestInfo(request.Id);
+                        if (RequestInfo != null)
+                            ClientRequests.Remove(RequestInfo);
+                    }
                 }
+                Monitor.Exit(isMonitoring ? ReceiveDone_monitoring : ReceiveDone);
             }
         }
 
@@ -500,8 +519,9 @@ namespace ServerZeroCore.BusinessLayer
         {
             if (!string.IsNullOrWhiteSpace(ClientName) && ConnectedClients!=null && ConnectedClients.Count > 0)
             {
-                return ConnectedClients.Find(Client => !string.IsNullOrWhiteSpace(Client.Name) && 
-                                                        Client.Name.ToUpper().Trim() == ClientName.ToUpper().Trim());
+                lock (ConnectedClients)
+                    return ConnectedClients.Find(Client => !string.IsNullOrWhiteSpace(Client.Name) && 
+                                                            Client.Name.ToUpper().Trim() == ClientName.ToUpper().Trim());
             }
             return null;
         }
@@ -515,8 +535,9 @@ namespace ServerZeroCore.BusinessLayer
         {
             if (!string.IsNullOrWhiteSpace(ClientId) && ConnectedClients != null && ConnectedClients.Count > 0)
             {
-                return ConnectedClients.Find(Client => !string.IsNullOrWhiteSpace(Client.Id) &&
-                                                        Client.Id == ClientId);
+                lock (ConnectedClients)
+                    return ConnectedClients.Find(Client => !string.IsNullOrWhiteSpace(Client.Id) &&
+                                                            Client.Id == ClientId);
             }
             return null;
         }
@@ -539,8 +560,9 @@ namespace ServerZeroCore.BusinessLayer
         {
             if (ClientRequests != null && ClientRequests.Count > 0)
             {
-                return ClientRequests.Find(x => x.request != null && !string.IsNullOrWhiteSpace(x.request.Id) &&
-                                        x.request.Id == RequestId);
+                lock (ClientRequests)
+                    return ClientRequests.Find(x => x.request != null && !string.IsNullOrWhiteSpace(x.request.Id) &&
+                                            x.request.Id == RequestId);
             }
             return null;
         }
@@ -573,7 +595,8 @@ namespace ServerZeroCore.BusinessLayer
                     //Suscribirse a los eventos del cliente.
                     ConnClientInfo.OnReceive += new CLS_ConnectedClient.ClientReceiveHandler(Client_OnReceive);
                     ConnClientInfo.OnDisconnected += new CLS_ConnectedClient.ClientDisconnectHandler(Client_OnDisconnected);
-                    ConnectedClients.Add(ConnClientInfo);
+                    lock (ConnectedClients)
+                        ConnectedClients.Add(ConnClientInfo);
                 }
             }
             catch (Exception Ex)
@@ -590,9 +613,12 @@ namespace ServerZeroCore.BusinessLayer
         {
             try
             {
-                CLS_ConnectedClient ConnClientInfo = ConnectedClients.Find(x => x.SocketId == sender.SocketId);
-                if (ConnClientInfo != null)
-                    ConnectedClients.Remove(ConnClientInfo);
+                lock (ConnectedClients)
+                {
+                    CLS_ConnectedClient ConnClientInfo = ConnectedClients.Find(x => x.SocketId == sender.SocketId);
+                    if (ConnClientInfo != null)
+                        ConnectedClients.Remove(ConnClientInfo);
+                }
             }
             catch (Exception Ex)
             {

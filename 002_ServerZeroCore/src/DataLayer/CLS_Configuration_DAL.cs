@@ -81,15 +81,18 @@ namespace ServerZeroCore.DataLayer
                         String xml = Funciones.FileReadAllText(ConfigurationFilePath, 10000);
                         Configuration.ReadXml(new StringReader(xml));
                     }
-                    catch (IOException) { }
+                    // A file that can't be read (still locked after the wait) fails the load: it
+                    // is neither set aside nor taken for an empty configuration.
+                    catch (IOException) { throw; }
                     catch (Exception)
                     {
                         // The file could not be parsed, so it is moved aside under a timestamped
-                        // .BACKUP name and replaced with an empty configuration. The service then
-                        // starts with no tasks rather than failing, and the unreadable file is
-                        // kept for inspection.
+                        // .BACKUP name and replaced with an empty configuration, without the rows
+                        // read before the error. The service then starts with no tasks rather than
+                        // failing, and the unreadable file is kept for inspection.
                         String configurationBackupFilePath = Path.Combine(ConfigurationPath, String.Format("{0}.BACKUP", DateTime.Now.ToString("yyyMMddHHmmssf")));
                         File.Move(ConfigurationFilePath, configurationBackupFilePath);
+                        Configuration = new DS_Configuration();
                         Configuration.WriteXml(ConfigurationFilePath);
                     }
                 }
@@ -250,10 +253,11 @@ namespace ServerZeroCore.DataLayer
                 Configuration.Task.Rows.Add(NewTaskRow);
 
                 // The group membership is rebuilt from TasksList under the newly generated key, so
-                // the caller's list items only need TaskKey set.
+                // the caller's list items only need TaskKey set; a key the entity still carries is
+                // another task's and its membership is left alone.
                 if (TaskInfo.TaskType == eTipoTarea.LISTA_DE_TAREAS)
                 {
-                    DeleteTaskList(TaskInfo.Key);
+                    DeleteTaskList(NewTaskRow.Key);
                     InsertTaskList(NewTaskRow.Key, TaskInfo.TasksList);
                 }
 

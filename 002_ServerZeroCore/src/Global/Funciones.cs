@@ -108,10 +108,12 @@ namespace ServerZeroCore.Global
                 {
                     System.Diagnostics.EventLog.CreateEventSource(Properties.Resources.EventSource, Properties.Resources.EventRegisterName);
                 }
-                EventLog objEvent = new EventLog(Properties.Resources.EventRegisterName);
-                objEvent.Source = Properties.Resources.EventSource;
-                objEvent.Log = Properties.Resources.EventRegisterName;
-                objEvent.WriteEntry(msg, EntryType, EventId);
+                using (EventLog objEvent = new EventLog(Properties.Resources.EventRegisterName))
+                {
+                    objEvent.Source = Properties.Resources.EventSource;
+                    objEvent.Log = Properties.Resources.EventRegisterName;
+                    objEvent.WriteEntry(msg, EntryType, EventId);
+                }
 
                 return true;
             }
@@ -398,6 +400,11 @@ namespace ServerZeroCore.Global
                         {
                             proc.StartInfo = PStartInfo;
                             proc.Start();
+                            // Both outputs are read while the program runs, so one that fills a
+                            // redirect buffer is not blocked until it is killed, or for ever when
+                            // TimeOut is 0.
+                            System.Threading.Tasks.Task<string> StandardErrorTask = proc.StandardError.ReadToEndAsync();
+                            System.Threading.Tasks.Task<string> StandardOutputTask = proc.StandardOutput.ReadToEndAsync();
 
                             if (ExecAppInfo.TimeOut > 0)
                             {
@@ -412,11 +419,8 @@ namespace ServerZeroCore.Global
                                 proc.WaitForExit();
                             }
 
-                            // The output is read only after the process exits. A child that fills
-                            // the redirect buffer blocks until the timeout kills it, or forever
-                            // when TimeOut is 0.
-                            string StandardError = proc.StandardError.ReadToEnd();
-                            string StandardOutput = proc.StandardOutput.ReadToEnd();
+                            string StandardError = StandardErrorTask.Result;
+                            string StandardOutput = StandardOutputTask.Result;
                         }
                     }
                 }
