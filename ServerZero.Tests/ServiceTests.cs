@@ -81,9 +81,19 @@ namespace ServerZero.Tests
             Assert.True(TestEnv.WaitFor(() => TestEnv.CanConnect(newPort)));
             Assert.False(TestEnv.CanConnect(port));
 
+            // A port that is busy when the listener moves to it is taken once it is free.
+            int busyPort = TestEnv.FreePort();
+            TcpListener holder = new TcpListener(System.Net.IPAddress.Any, busyPort);
+            holder.Start();
+            string logBefore = TodaysLog();
+            configuration.SaveGeneralConfig(new CLS_GeneralConfig_Info { ServicePort = busyPort });
+            Assert.True(TestEnv.WaitFor(() => TodaysLog().Substring(logBefore.Length).Contains("Address already in use")));
+            holder.Stop();
+            Assert.True(TestEnv.WaitFor(() => TestEnv.CanConnect(busyPort)));
+
             service.Dispose();
             Assert.Contains("El servicio de ServerZero se ha detenido.", TodaysLog());
-            Assert.False(TestEnv.CanConnect(newPort));
+            Assert.False(TestEnv.CanConnect(busyPort));
         }
 
         [Fact]

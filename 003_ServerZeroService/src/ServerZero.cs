@@ -29,6 +29,16 @@ namespace ServerZeroService
 
         private bool bStartingServer;
 
+        /// <summary>
+        /// Set by OnStop: the server and client steps start no more.
+        /// </summary>
+        private bool bStopped;
+
+        /// <summary>
+        /// Taken to check and set the b* flags, so two ticks never both take the same step.
+        /// </summary>
+        private readonly object StepsLock = new object();
+
         private IContainer components;
 
         public ServerZero()
@@ -56,11 +66,13 @@ namespace ServerZeroService
 #region <<--- Configuraciones globales -->>
                 Server = new CLS_SocketServer();
                 Client = new CLS_SocketClient();
+                bStopped = false;
 #endregion
                 
 #region <<--- Iniciar timer para el proceso -->>
                 // Elapsed fires on thread-pool threads, so a new tick can begin while an earlier
-                // one is still running; the b* flags skip any step that is still in progress.
+                // one is still running; the b* flags (under StepsLock) skip any step that is still
+                // in progress.
                 ProcessTimer               = new Timer();
                 ProcessTimer.Interval      = 1000;
                 ProcessTimer.Elapsed       += ProcessTimer_Elapsed;
@@ -80,8 +92,11 @@ namespace ServerZeroService
             {
                 Funciones.Log("El servicio de ServerZero se ha detenido.",EventLogEntryType.Warning,0);
                 // The timer stops first so a new tick cannot restart the server or reconnect the
-                // client after they are shut down.
+                // client after they are shut down; a server or client step still running ends
+                // before they are.
                 ProcessTimer.Stop();
+                lock (StepsLock) bStopped = true;
+                System.Threading.SpinWait.SpinUntil(() => { lock (StepsLock) return !bStartingServer && !bConnectingAsClient; });
                 Server.Stop();
                 Client.Disconnect();
             }
@@ -123,8 +138,7 @@ namespace ServerZeroService
 
         private void StartAsServer(CLS_Configuration_BAL ConfigurationBal)
         {
-            if (bStartingServer) return;
-            bStartingServer = true;
+            lock (StepsLock) { if (bStopped || bStartingServer) return; bStartingServer = true; }
             
             try
             {
@@ -148,8 +162,9 @@ namespace ServerZeroService
                     Funciones.Log(string.Format("LoadingServerPort: {0}", loadingError.Message),EventLogEntryType.Error,0);
                 }
 
-                // The listener is restarted only when the port changes, not on every tick.
-                if (Server.Port != port)
+                // The listener is restarted when the port changes, or when it is not listening (a
+                // start that failed, e.g. on a busy port, is tried again the next tick).
+                if (Server.Port != port || Server.Server?.Listening != true)
                 {
                     Server.Port  = port;
                     Server.Stop();
@@ -170,8 +185,7 @@ namespace ServerZeroService
         
         private void ConnectAsClient(CLS_Configuration_BAL ConfigurationBal)
         {
-            if (bConnectingAsClient) return;
-            bConnectingAsClient = true;
+            lock (StepsLock) { if (bStopped || bConnectingAsClient) return; bConnectingAsClient = true; }
 
             try
             {
@@ -218,8 +232,7 @@ namespace ServerZeroService
         
         private void MonitoringTasks(CLS_Configuration_BAL ConfigurationBal)
         {
-            if (bMonitoringTask) return;
-            bMonitoringTask = true;
+            lock (StepsLock) { if (bMonitoringTask) return; bMonitoringTask = true; }
 
             try
             {
@@ -243,8 +256,7 @@ namespace ServerZeroService
 
         private void ExecutingTasks(CLS_Configuration_BAL ConfigurationBal)
         {
-            if (bExecutingTask) return;
-            bExecutingTask = true;
+            lock (StepsLock) { if (bExecutingTask) return; bExecutingTask = true; }
 
             try
             {
