@@ -144,10 +144,17 @@ namespace ServerZero.Tests
                 })
                 .When<ConditionalTaskForm>(f =>
                 {
-                    Ui.Field<ServerZero.Controls.CTRL_Tasks>(f, "TareasctrL_Tasks").SetSelectedTaskKey(onFailure);
+                    // The chosen task's row is clicked again in the popup, by the mouse.
+                    ServerZero.Controls.CTRL_Tasks tasks = Ui.Field<ServerZero.Controls.CTRL_Tasks>(f, "TareasctrL_Tasks");
+                    tasks.SetSelectedTaskKey(onFailure);
+                    tasks.ShowPopup();
+                    DataGridView grid = Ui.Field<Control>(tasks, "TareasgridControl").Controls.OfType<DataGridView>().Single();
+                    System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(0, grid.Rows.Cast<DataGridViewRow>().Single(r => ((DataRowView)r.DataBoundItem)["Key"].Equals(onFailure)).Index, false);
+                    System.Drawing.Point point = grid.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+                    Process.Start(new ProcessStartInfo("xdotool", "mousemove --sync " + point.X + " " + point.Y + " click 1") { UseShellExecute = false }).Dispose();
                     Ui.Field<ComboBox>(f, "CondicioncomboBox").SelectedIndex = 1;
-                    Ui.Click(f, "AceptarsimpleButton");
                 })
+                .When<ConditionalTaskForm>(f => !Ui.Field<Control>(Ui.Field<ServerZero.Controls.CTRL_Tasks>(f, "TareasctrL_Tasks"), "TareasgridControl").Visible, f => Ui.Click(f, "AceptarsimpleButton"))
                 .When<ScheduleTaskForm>(f => f.dtConditionalTasks.Rows.Count == 1, f => Ui.Click(f, "AceptarsimpleButton"))
                 .When<TaskListForm>(f => f.Close())
                 .Run(() => new TaskListForm(configuration).ShowDialog());

@@ -60,6 +60,9 @@ namespace ServerZero.Controls
                     // description.
                     this.SelectedTaskDescription = (string)this.TareasgridView.GetRowCellValue(rowHandle, "TaskDescription");
                     this.TaskpopupContainerEdit.EditValue = (string)this.TareasgridView.GetRowCellValue(rowHandle, "Key");
+                    // The row of the task already chosen leaves EditValue as it was, and raises no
+                    // EditValueChanged to set the key cleared above.
+                    this.SelectedTaskKey = (string)this.TaskpopupContainerEdit.EditValue;
                     this.TaskpopupContainerEdit.ClosePopup();
                 }
             }
