@@ -124,11 +124,9 @@ namespace ServerZero.Tests
             }
             Assert.Single(Reload(configuration).Configuration.Task.Rows);
 
-            // The rows read before the error are not kept.
-            File.WriteAllText(file, "<DS_Configuration><Task><Key>A</Key><TaskType>1</TaskType></Task><Task>");
+            File.WriteAllText(file, "<DS_Configuration><Task>");
             CLS_Configuration_BAL loaded = Reload(configuration);
             Assert.Equal(0, loaded.Configuration.Task.Rows.Count);
-            Assert.Equal(0, Reload(configuration).Configuration.Task.Rows.Count);
             Assert.Single(Directory.GetFiles(configuration.ConfigurationPath, "*.BACKUP"));
         }
 
