@@ -109,7 +109,15 @@ namespace ServerZero.Tests
                     Ui.Click(f, "EliminarbarButtonItem");
                 })
                 .Message(DialogResult.Yes)
-                .When<TaskListForm>(f => configuration.Configuration.Task.Rows.Count == 0, f => f.Close())
+                .When<TaskListForm>(f => configuration.Configuration.Task.Rows.Count == 0, f => Ui.Click(f, "AgregarbarButtonItem"))
+                .When<TaskTypeSelectorForm>(f =>
+                {
+                    ListView types = Ui.Field<ListView>(f, "TaskTypeslistView");
+                    types.Items.Cast<ListViewItem>().Single(i => (eTipoTarea)i.Tag == eTipoTarea.ENVIAR_CORREO).Selected = true;
+                    Ui.Click(f, "AceptarsimpleButton");
+                })
+                .When<SendMailTaskForm>(f => Ui.Click(f, "CancelarsimpleButton"))
+                .When<TaskListForm>(f => f.Close())
                 .Run(() => new TaskListForm(configuration).ShowDialog());
 
             Assert.Equal("No se recibió la descripción de la tarea.", ui.Messages[0]);
