@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.ServiceProcess;
 using System.Timers;
+using ServerZeroCore;
 using ServerZeroCore.BusinessLayer;
 using ServerZeroCore.EntityObjects;
 using ServerZeroCore.Global;
@@ -127,8 +128,7 @@ namespace ServerZeroService
         {
             try
             {
-                CLS_Configuration_BAL configurationBal = new CLS_Configuration_BAL();
-                return configurationBal;
+                return new CLS_Configuration_BAL();
             }
             catch 
             {
@@ -144,7 +144,7 @@ namespace ServerZeroService
             {
                 // Default used when the configuration is missing or unreadable, or when
                 // ServicePort is outside 0–65535.
-                int port = 3578;
+                int port = GeneralProperties.DefaultPort;
                 try
                 {
                     if (ConfigurationBal != null && ConfigurationBal.Configuration != null)
