@@ -351,7 +351,7 @@ namespace ServerZeroCore.BusinessLayer
             // The check uses elapsed minutes rather than NextExecution. On the very first call
             // LastExecution equals now, so a MonitorTime of zero or less fires at once, and
             // anything greater waits one full interval.
-            ExecInfo.IsTimeToExecute = (time_now - ExecInfo.LastExecution).TotalMinutes >= (double)ScheduledTask.MonitorTime;
+            ExecInfo.IsTimeToExecute = (time_now - ExecInfo.LastExecution).TotalMinutes >= ScheduledTask.MonitorTime;
 
             return ExecInfo;
         }
@@ -605,7 +605,7 @@ namespace ServerZeroCore.BusinessLayer
                 // Checked again because creation may fail silently.
                 if (!CLS_WinTaskScheduler.ServerZeroTaskExists())
                 {
-                    throw new Exception(string.Format("No existe la tarea <{0}> o no pudo ser creada en el programador de tareas de Windows.", "ServerZeroExecuteTask"));
+                    throw new Exception(string.Format("No existe la tarea <{0}> o no pudo ser creada en el programador de tareas de Windows.", CLS_WinTaskScheduler.ServerZeroWinTask));
                 }
 
                 CLS_ExcuteApp_Info ExecuteApp_Info = new CLS_ExcuteApp_Info();

@@ -25,7 +25,7 @@ namespace ServerZeroCore.BusinessLayer
             CLS_ServerZeroClient.Client_Info Info = new CLS_ServerZeroClient.Client_Info();
             // Fixed id sent to the monitoring server; changing it makes the service appear there
             // as a different client.
-            Info.Id = "d2446d26-a181-41bb-a9cf-fc366c723d4f";
+            Info.Id = GeneralProperties.ServerZeroService_ID;
             Info.Module = Resources.AssemblyName;
             Info.Name = "ServerZeroService";
             Info.Description = Resources.AssemblyDescription;

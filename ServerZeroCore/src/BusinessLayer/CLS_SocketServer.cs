@@ -122,7 +122,7 @@ namespace ServerZeroCore.BusinessLayer
                     ConnClientInfo.Name = ClientInfo.Name;
                     ConnClientInfo.Description = ClientInfo.Description;
 
-                    if (ClientInfo.Id != "f4511e68-5489-47c4-ba17-c520719d3150")
+                    if (ClientInfo.Id != GeneralProperties.ServerZeroGUI_ID)
                     {
                         CLS_LorvavexApplication_Info App = new CLS_LorvavexApplication_Info();
                         App.Id = ClientInfo.Id;
@@ -261,7 +261,7 @@ namespace ServerZeroCore.BusinessLayer
         {
             try
             {
-                CLS_ConnectedClient ConnClientInfo = FindClientById("f4511e68-5489-47c4-ba17-c520719d3150");
+                CLS_ConnectedClient ConnClientInfo = FindClientById(GeneralProperties.ServerZeroGUI_ID);
 
                 if (ConnClientInfo != null && ConnClientInfo.ClientSocket != null)
                 {
@@ -292,7 +292,7 @@ namespace ServerZeroCore.BusinessLayer
         {
             try
             {
-                CLS_ConnectedClient ConnClientInfo = FindClientById("f4511e68-5489-47c4-ba17-c520719d3150");
+                CLS_ConnectedClient ConnClientInfo = FindClientById(GeneralProperties.ServerZeroGUI_ID);
 
                 if (ConnClientInfo != null && ConnClientInfo.ClientSocket != null)
                 {
@@ -327,7 +327,7 @@ namespace ServerZeroCore.BusinessLayer
                     {
                         foreach (CLS_ConnectedClient Client in ConnectedClients)
                         {
-                            if (Client.Id != "f4511e68-5489-47c4-ba17-c520719d3150")
+                            if (Client.Id != GeneralProperties.ServerZeroGUI_ID)
                             {
                                 CLS_Client_Info Ci = new CLS_Client_Info();
                                 Ci.Id = Client.Id;
@@ -548,7 +548,7 @@ namespace ServerZeroCore.BusinessLayer
         /// <returns></returns>
         public bool GUIIsConnected()
         {
-            return FindClientById("f4511e68-5489-47c4-ba17-c520719d3150") != null;
+            return FindClientById(GeneralProperties.ServerZeroGUI_ID) != null;
         }
 
         /// <summary>

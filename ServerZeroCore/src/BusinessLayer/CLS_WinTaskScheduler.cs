@@ -46,7 +46,7 @@ namespace ServerZeroCore.BusinessLayer
                         eventTrigger.Enabled = true;
                         // Fires only for event 1000 from the configured source in the configured
                         // log.
-                        eventTrigger.Subscription = $"<QueryList><Query Id=\"0\" Path=\"{Properties.Resources.EventRegisterName}\"><Select Path=\"{Properties.Resources.EventRegisterName}\">*[System[Provider[@Name='{Properties.Resources.EventSource}'] and EventID={1000}]]</Select></Query></QueryList>";
+                        eventTrigger.Subscription = $"<QueryList><Query Id=\"0\" Path=\"{Properties.Resources.EventRegisterName}\"><Select Path=\"{Properties.Resources.EventRegisterName}\">*[System[Provider[@Name='{Properties.Resources.EventSource}'] and EventID=1000]]</Select></Query></QueryList>";
 
                         td.Triggers.Clear();
 

@@ -76,8 +76,8 @@ namespace ServerZeroCore.DataLayer
                 {
                     try
                     {
-                        // The 10000 is passed to Funciones.FileReadAllText, which is not shown;
-                        // the file is read whole into a string and parsed from memory.
+                        // The file is read whole into a string (waiting up to 10000 ms while it is
+                        // locked) and parsed from memory.
                         String xml = Funciones.FileReadAllText(ConfigurationFilePath, 10000);
                         Configuration.ReadXml(new StringReader(xml));
                     }
@@ -188,7 +188,7 @@ namespace ServerZeroCore.DataLayer
                 // An empty key returns null without searching.
                 if (String.IsNullOrEmpty(TaskKey)) { return null; }
 
-                DS_Configuration.TaskRow[] TaskRows = Configuration.Task.Select(String.Format("{0}='{1}'", "Key", TaskKey)) as DS_Configuration.TaskRow[];
+                DS_Configuration.TaskRow[] TaskRows = Configuration.Task.Select(String.Format("{0}='{1}'", CLS_Task_Info.FieldName.Key, TaskKey)) as DS_Configuration.TaskRow[];
 
                 if (TaskRows != null && TaskRows.Length > 0) { return GetEntityTask(TaskRows[0]); }
                 return null;
@@ -274,7 +274,7 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                DataRow[] TaskRows = Configuration.Task.Select(String.Format("{0}='{1}'", "Key", TaskInfo.Key));
+                DataRow[] TaskRows = Configuration.Task.Select(String.Format("{0}='{1}'", CLS_Task_Info.FieldName.Key, TaskInfo.Key));
                 if (TaskRows != null && TaskRows.Length > 0)
                 {
                     DS_Configuration.TaskRow TaskRow = TaskRows[0] as DS_Configuration.TaskRow;
@@ -329,7 +329,7 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                DataRow[] TaskRows = Configuration.Task.Select(String.Format("{0}='{1}'", "Key", TaskKey));
+                DataRow[] TaskRows = Configuration.Task.Select(String.Format("{0}='{1}'", CLS_Task_Info.FieldName.Key, TaskKey));
 
                 if (TaskRows != null && TaskRows.Length > 0)
                 {
@@ -342,7 +342,7 @@ namespace ServerZeroCore.DataLayer
                     // Scheduled tasks that point at this TaskKey are not touched here, so they
                     // remain and resolve to null through GetEntityTaskByScheduledTask.
                     Configuration.Task.RemoveTaskRow(TaskRow);
-                    if (TaskType == 2) { DeleteTaskList(TaskKey); }
+                    if (TaskType == (int)eTipoTarea.LISTA_DE_TAREAS) { DeleteTaskList(TaskKey); }
                     SaveConfiguration();
                     return true;
                 }
@@ -363,7 +363,7 @@ namespace ServerZeroCore.DataLayer
                 List<CLS_Task_Info.CLS_TaskList_Info> TaskList = new List<CLS_Task_Info.CLS_TaskList_Info>();
                 if (!String.IsNullOrWhiteSpace(TaskKey) && Configuration.TaskGroup.Rows.Count > 0)
                 {
-                    DS_Configuration.TaskGroupRow[] rows = Configuration.TaskGroup.Select(String.Format("{0}='{1}'", "TaskListKey", TaskKey)) as DS_Configuration.TaskGroupRow[];
+                    DS_Configuration.TaskGroupRow[] rows = Configuration.TaskGroup.Select(String.Format("{0}='{1}'", CLS_Task_Info.FieldName.TaskList.TaskListKey, TaskKey)) as DS_Configuration.TaskGroupRow[];
                     if (rows != null && rows.Count() > 0)
                     {
                         foreach (var row in rows)
@@ -428,7 +428,7 @@ namespace ServerZeroCore.DataLayer
             {
                 if (!String.IsNullOrWhiteSpace(TaskKey) && Configuration.TaskGroup.Rows.Count > 0)
                 {
-                    DS_Configuration.TaskGroupRow[] rows = Configuration.TaskGroup.Select(String.Format("{0}='{1}'", "TaskListKey", TaskKey)) as DS_Configuration.TaskGroupRow[];
+                    DS_Configuration.TaskGroupRow[] rows = Configuration.TaskGroup.Select(String.Format("{0}='{1}'", CLS_Task_Info.FieldName.TaskList.TaskListKey, TaskKey)) as DS_Configuration.TaskGroupRow[];
                     if (rows != null && rows.Count() > 0)
                     {
                         foreach (var row in rows)
@@ -532,7 +532,7 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                DataRow[] EmailConfigRows = Configuration.EmailConfig.Select(String.Format("{0}='{1}'", "Key", EmailConfigInfo.Key));
+                DataRow[] EmailConfigRows = Configuration.EmailConfig.Select(String.Format("{0}='{1}'", CLS_EmailConfig_Info.FieldName.Key, EmailConfigInfo.Key));
                 if (EmailConfigRows != null && EmailConfigRows.Length > 0)
                 {
                     DS_Configuration.EmailConfigRow EmailConfigRow = EmailConfigRows[0] as DS_Configuration.EmailConfigRow;
@@ -562,7 +562,7 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                DataRow[] EmailConfigRows = Configuration.EmailConfig.Select(String.Format("{0}='{1}'", "Key", EmailConfigKey));
+                DataRow[] EmailConfigRows = Configuration.EmailConfig.Select(String.Format("{0}='{1}'", CLS_EmailConfig_Info.FieldName.Key, EmailConfigKey));
 
                 if (EmailConfigRows != null && EmailConfigRows.Length > 0)
                 {
@@ -613,7 +613,7 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                DS_Configuration.EmailTemplateRow[] EmailTemplateRows = Configuration.EmailTemplate.Select(String.Format("{0}='{1}'", "Key", EmailTemplateKey)) as DS_Configuration.EmailTemplateRow[];
+                DS_Configuration.EmailTemplateRow[] EmailTemplateRows = Configuration.EmailTemplate.Select(String.Format("{0}='{1}'", CLS_EmailTemplate_Info.FieldName.Key, EmailTemplateKey)) as DS_Configuration.EmailTemplateRow[];
 
                 if (EmailTemplateRows != null && EmailTemplateRows.Length > 0) { return GetEntityEmailTemplate(EmailTemplateRows[0]); }
                 return null;
@@ -667,7 +667,7 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                DataRow[] EmailTemplateRows = Configuration.EmailTemplate.Select(String.Format("{0}='{1}'", "Key", EmailTemplateInfo.Key));
+                DataRow[] EmailTemplateRows = Configuration.EmailTemplate.Select(String.Format("{0}='{1}'", CLS_EmailTemplate_Info.FieldName.Key, EmailTemplateInfo.Key));
 
                 if (EmailTemplateRows != null && EmailTemplateRows.Length > 0)
                 {
@@ -707,7 +707,7 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                DataRow[] EmailTemplateRows = Configuration.EmailTemplate.Select(String.Format("{0}='{1}'", "Key", EmailTemplateKey));
+                DataRow[] EmailTemplateRows = Configuration.EmailTemplate.Select(String.Format("{0}='{1}'", CLS_EmailTemplate_Info.FieldName.Key, EmailTemplateKey));
 
                 if (EmailTemplateRows != null && EmailTemplateRows.Length > 0)
                 {
@@ -804,7 +804,7 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                DS_Configuration.ScheduledTaskRow[] ScheduledTaskRows = Configuration.ScheduledTask.Select(String.Format("{0}='{1}'", "Key", ScheduledTaskKey)) as DS_Configuration.ScheduledTaskRow[];
+                DS_Configuration.ScheduledTaskRow[] ScheduledTaskRows = Configuration.ScheduledTask.Select(String.Format("{0}='{1}'", CLS_ScheduledTask_Info.FieldName.Key, ScheduledTaskKey)) as DS_Configuration.ScheduledTaskRow[];
 
                 if (ScheduledTaskRows != null && ScheduledTaskRows.Length > 0) { return GetEntityScheduledTask(ScheduledTaskRows[0]); }
                 return null;
@@ -859,7 +859,7 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                DS_Configuration.ScheduledTaskRow[] ScheduledTaskRows = Configuration.ScheduledTask.Select(String.Format("{0}='{1}'", "Key", ScheduledTaskInfo.Key)) as DS_Configuration.ScheduledTaskRow[];
+                DS_Configuration.ScheduledTaskRow[] ScheduledTaskRows = Configuration.ScheduledTask.Select(String.Format("{0}='{1}'", CLS_ScheduledTask_Info.FieldName.Key, ScheduledTaskInfo.Key)) as DS_Configuration.ScheduledTaskRow[];
                 if (ScheduledTaskRows != null && ScheduledTaskRows.Length > 0)
                 {
                     DS_Configuration.ScheduledTaskRow ScheduledTaskRow = ScheduledTaskRows[0];
@@ -902,7 +902,7 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                DS_Configuration.ScheduledTaskRow[] ScheduledTaskRows = Configuration.ScheduledTask.Select(String.Format("{0}='{1}'", "Key", ScheduledTaskKey)) as DS_Configuration.ScheduledTaskRow[];
+                DS_Configuration.ScheduledTaskRow[] ScheduledTaskRows = Configuration.ScheduledTask.Select(String.Format("{0}='{1}'", CLS_ScheduledTask_Info.FieldName.Key, ScheduledTaskKey)) as DS_Configuration.ScheduledTaskRow[];
 
                 if (ScheduledTaskRows != null && ScheduledTaskRows.Length > 0)
                 {
@@ -928,7 +928,7 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                DS_Configuration.ScheduledTaskRow[] ScheduledTaskRows = Configuration.ScheduledTask.Select(String.Format("{0}='{1}'", "Key", ScheduledTaskKey)) as DS_Configuration.ScheduledTaskRow[];
+                DS_Configuration.ScheduledTaskRow[] ScheduledTaskRows = Configuration.ScheduledTask.Select(String.Format("{0}='{1}'", CLS_ScheduledTask_Info.FieldName.Key, ScheduledTaskKey)) as DS_Configuration.ScheduledTaskRow[];
 
                 if (ScheduledTaskRows != null && ScheduledTaskRows.Length > 0)
                 {
@@ -999,7 +999,7 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                DS_Configuration.ConditionalTasksRow[] ConditionalTaskRows = Configuration.ConditionalTasks.Select(String.Format("{0}='{1}'", "ScheduledTaskKey", ScheduledTaskKey)) as DS_Configuration.ConditionalTasksRow[];
+                DS_Configuration.ConditionalTasksRow[] ConditionalTaskRows = Configuration.ConditionalTasks.Select(String.Format("{0}='{1}'", CLS_ConditionalTask_Info.FieldName.ScheduledTaskKey, ScheduledTaskKey)) as DS_Configuration.ConditionalTasksRow[];
                 List<CLS_ConditionalTask_Info> ConditionalTaskList = new List<CLS_ConditionalTask_Info>();
 
                 if (ConditionalTaskRows != null && ConditionalTaskRows.Length > 0)
@@ -1024,7 +1024,7 @@ namespace ServerZeroCore.DataLayer
         {
             try
             {
-                DS_Configuration.ConditionalTasksRow[] ConditionalTaskRows = Configuration.ConditionalTasks.Select(String.Format("{0}='{1}'", "ScheduledTaskKey", ScheduledTaskKey)) as DS_Configuration.ConditionalTasksRow[];
+                DS_Configuration.ConditionalTasksRow[] ConditionalTaskRows = Configuration.ConditionalTasks.Select(String.Format("{0}='{1}'", CLS_ConditionalTask_Info.FieldName.ScheduledTaskKey, ScheduledTaskKey)) as DS_Configuration.ConditionalTasksRow[];
 
                 if (ConditionalTaskRows != null && ConditionalTaskRows.Length > 0)
                 {
@@ -1129,13 +1129,13 @@ namespace ServerZeroCore.DataLayer
             {
                 // The AppId column holds the encrypted value written by InsertTask, so the plain
                 // Id is encrypted the same way before it is compared.
-                DS_Configuration.TaskRow[] TaskRows = Configuration.Task.Select(String.Format("{0}='{1}'", "AppId", CLS_Encryption.Encrypt(ApplicationId))) as DS_Configuration.TaskRow[];
+                DS_Configuration.TaskRow[] TaskRows = Configuration.Task.Select(String.Format("{0}='{1}'", CLS_Task_Info.FieldName.AppId, CLS_Encryption.Encrypt(ApplicationId))) as DS_Configuration.TaskRow[];
 
                 if (TaskRows != null && TaskRows.Length > 0)
                 {
                     foreach (var TaskRow in TaskRows)
                     {
-                        DS_Configuration.ScheduledTaskRow[] ScheduledTaskRows = Configuration.ScheduledTask.Select(String.Format("{0}='{1}'", "TaskKey", TaskRow.Key)) as DS_Configuration.ScheduledTaskRow[];
+                        DS_Configuration.ScheduledTaskRow[] ScheduledTaskRows = Configuration.ScheduledTask.Select(String.Format("{0}='{1}'", CLS_ScheduledTask_Info.FieldName.TaskKey, TaskRow.Key)) as DS_Configuration.ScheduledTaskRow[];
 
                         if (ScheduledTaskRows != null && ScheduledTaskRows.Length > 0)
                         {

@@ -13,9 +13,9 @@ namespace ServerZeroCore.EntityObjects
         /// <summary>
         /// Both ports default to 3578 when they are not set.
         /// </summary>
-        public int ServicePort { get; set; } = 3578;
+        public int ServicePort { get; set; } = GeneralProperties.DefaultPort;
         public bool IsMonitorable { get; set; }
         public string ClientHostName { get; set; }
-        public int ClientPort { get; set; } = 3578;
+        public int ClientPort { get; set; } = GeneralProperties.DefaultPort;
     }
 }
