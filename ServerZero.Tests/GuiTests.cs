@@ -79,13 +79,13 @@ namespace ServerZero.Tests
                     types.Items[6].Selected = true;
                     Ui.Click(f, "AceptarsimpleButton");
                 })
-                .When<TaskForm7>(f =>
+                .When<MonitorHostTaskForm>(f =>
                 {
                     Ui.Field<TextBox>(f, "EquipotextBox").Text = "127.0.0.1";
                     Ui.Click(f, "AceptarsimpleButton");
                 })
                 .Message()
-                .When<TaskForm7>(f =>
+                .When<MonitorHostTaskForm>(f =>
                 {
                     Ui.Field<TextBox>(f, "TaskDescriptiontextBox").Text = "Equipo local";
                     Ui.Click(f, "AceptarsimpleButton");
@@ -95,7 +95,7 @@ namespace ServerZero.Tests
                     Select(Ui.Field<GridView>(f, "TareasgridView"), 0);
                     Ui.Click(f, "EditarbarButtonItem");
                 })
-                .When<TaskForm7>(f =>
+                .When<MonitorHostTaskForm>(f =>
                 {
                     Assert.Equal("127.0.0.1", Ui.Field<TextBox>(f, "EquipotextBox").Text);
                     Ui.Field<TextBox>(f, "EquipotextBox").Text = "localhost";

@@ -270,25 +270,25 @@ namespace ServerZero.Forms
 
                     break;
                 case Enumeradores.eTipoTarea.ENVIAR_NOTIFICACION_PUSH:
-                    PerformTaskForm(new Tasks.TaskForm4(ConfigurationBal), TaskInfo, Parent);
+                    PerformTaskForm(new Tasks.SendPushNotificationTaskForm(ConfigurationBal), TaskInfo, Parent);
 
                     break;
                 case Enumeradores.eTipoTarea.MONITOREAR_APLICACION:
-                    PerformTaskForm(new Tasks.TaskForm5(ConfigurationBal), TaskInfo, Parent);
+                    PerformTaskForm(new Tasks.MonitorApplicationTaskForm(ConfigurationBal), TaskInfo, Parent);
 
                     break;
                 case Enumeradores.eTipoTarea.MONITOREAR_BASE_DE_DATOS:
-                    PerformTaskForm(new Tasks.TaskForm6(ConfigurationBal), TaskInfo, Parent);
+                    PerformTaskForm(new Tasks.MonitorDataBaseTaskForm(ConfigurationBal), TaskInfo, Parent);
 
                     break;
                 case Enumeradores.eTipoTarea.MONITOREAR_EQUIPO_EN_RED:
-                    PerformTaskForm(new Tasks.TaskForm7(ConfigurationBal), TaskInfo, Parent);
+                    PerformTaskForm(new Tasks.MonitorHostTaskForm(ConfigurationBal), TaskInfo, Parent);
 
                     break;
                 case Enumeradores.eTipoTarea.NINGUNO:
                     break;
                 case Enumeradores.eTipoTarea.EJECUTAR_PROCESO:
-                    PerformTaskForm(new Tasks.TaskForm8(ConfigurationBal), TaskInfo, Parent);
+                    PerformTaskForm(new Tasks.ExecuteProcessTaskForm(ConfigurationBal), TaskInfo, Parent);
 
                     break;
                 default:

@@ -11,13 +11,13 @@ namespace ServerZero.Forms.Tasks
     /// Editor of a "Monitorear aplicación" task: AppId is picked among the applications that have
     /// registered with the service (CONFIG/NASAAPPS).
     /// </summary>
-    public class TaskForm5 : BaseForms.xDefaultTaskForm
+    public class MonitorApplicationTaskForm : BaseForms.xDefaultTaskForm
     {
         private ComboBox AplicacioncomboBox;
 
         protected override eTipoTarea TaskType => eTipoTarea.MONITOREAR_APLICACION;
 
-        public TaskForm5(CLS_Configuration_BAL ConfigurationBal) : base(ConfigurationBal)
+        public MonitorApplicationTaskForm(CLS_Configuration_BAL ConfigurationBal) : base(ConfigurationBal)
         {
             try
             {
@@ -30,7 +30,7 @@ namespace ServerZero.Forms.Tasks
             }
             catch (Exception ex)
             {
-                MessageBox.Show(string.Format("TaskForm5: {0}", ex.Message), "Información", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(string.Format("MonitorApplicationTaskForm: {0}", ex.Message), "Información", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -76,10 +76,10 @@ namespace ServerZero.Forms.Tasks
             // the form's spare height.
             AddField("Aplicación:", AplicacioncomboBox).Anchor = AnchorStyles.Left | AnchorStyles.Right;
             // 
-            // TaskForm5
+            // MonitorApplicationTaskForm
             // 
             ClientSize = new System.Drawing.Size(480, 118);
-            Name = "TaskForm5";
+            Name = "MonitorApplicationTaskForm";
             Text = "Monitorear aplicación";
             ResumeLayout(false);
             PerformLayout();

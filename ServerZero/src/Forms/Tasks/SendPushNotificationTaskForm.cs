@@ -12,7 +12,7 @@ namespace ServerZero.Forms.Tasks
     /// Editor of a task that sends a push notification: the service's credentials, the
     /// notification's texts and its receivers (users, a project and priority, or device tokens).
     /// </summary>
-    public class TaskForm4 : BaseForms.xDefaultTaskForm
+    public class SendPushNotificationTaskForm : BaseForms.xDefaultTaskForm
     {
         private TextBox AuthorizationtextBox;
         private TextBox AppIdtextBox;
@@ -27,7 +27,7 @@ namespace ServerZero.Forms.Tasks
 
         protected override eTipoTarea TaskType => eTipoTarea.ENVIAR_NOTIFICACION_PUSH;
 
-        public TaskForm4(CLS_Configuration_BAL ConfigurationBal) : base(ConfigurationBal)
+        public SendPushNotificationTaskForm(CLS_Configuration_BAL ConfigurationBal) : base(ConfigurationBal)
         {
             InitializeComponent();
         }
@@ -156,10 +156,10 @@ namespace ServerZero.Forms.Tasks
             PriorityspinEdit.Properties.IsFloatValue = false;
             AddField("Prioridad:", PriorityspinEdit);
             // 
-            // TaskForm4
+            // SendPushNotificationTaskForm
             // 
             ClientSize = new System.Drawing.Size(520, 434);
-            Name = "TaskForm4";
+            Name = "SendPushNotificationTaskForm";
             Text = "Enviar notificación push";
             ResumeLayout(false);
             PerformLayout();

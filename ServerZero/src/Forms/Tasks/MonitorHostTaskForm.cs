@@ -8,13 +8,13 @@ namespace ServerZero.Forms.Tasks
     /// Editor of a "Monitorear equipo en red" task: the host name or IP address that the service
     /// pings.
     /// </summary>
-    public class TaskForm7 : BaseForms.xDefaultTaskForm
+    public class MonitorHostTaskForm : BaseForms.xDefaultTaskForm
     {
         private TextBox EquipotextBox;
 
         protected override eTipoTarea TaskType => eTipoTarea.MONITOREAR_EQUIPO_EN_RED;
 
-        public TaskForm7(CLS_Configuration_BAL ConfigurationBal) : base(ConfigurationBal)
+        public MonitorHostTaskForm(CLS_Configuration_BAL ConfigurationBal) : base(ConfigurationBal)
         {
             InitializeComponent();
         }
@@ -46,10 +46,10 @@ namespace ServerZero.Forms.Tasks
             // the form's spare height.
             AddField("Equipo (nombre o IP):", EquipotextBox).Anchor = AnchorStyles.Left | AnchorStyles.Right;
             // 
-            // TaskForm7
+            // MonitorHostTaskForm
             // 
             ClientSize = new System.Drawing.Size(480, 117);
-            Name = "TaskForm7";
+            Name = "MonitorHostTaskForm";
             Text = "Monitorear equipo en red";
             ResumeLayout(false);
             PerformLayout();

@@ -10,7 +10,7 @@ namespace ServerZero.Forms.Tasks
     /// Editor of an "Ejecutar proceso" task: the DLL whose CLS_Execute.ExecuteOption the service
     /// calls (the newest DLL of that name in its folder) and the parameters passed to it.
     /// </summary>
-    public class TaskForm8 : BaseForms.xDefaultTaskForm
+    public class ExecuteProcessTaskForm : BaseForms.xDefaultTaskForm
     {
         private TextBox RutatextBox;
         private SimpleButton ExaminarsimpleButton;
@@ -18,7 +18,7 @@ namespace ServerZero.Forms.Tasks
 
         protected override eTipoTarea TaskType => eTipoTarea.EJECUTAR_PROCESO;
 
-        public TaskForm8(CLS_Configuration_BAL ConfigurationBal) : base(ConfigurationBal)
+        public ExecuteProcessTaskForm(CLS_Configuration_BAL ConfigurationBal) : base(ConfigurationBal)
         {
             InitializeComponent();
         }
@@ -97,10 +97,10 @@ namespace ServerZero.Forms.Tasks
             ParametrostextBox.Name = "ParametrostextBox";
             AddField("Parámetros:", ParametrostextBox).Anchor = AnchorStyles.Left | AnchorStyles.Right;
             // 
-            // TaskForm8
+            // ExecuteProcessTaskForm
             // 
             ClientSize = new System.Drawing.Size(480, 146);
-            Name = "TaskForm8";
+            Name = "ExecuteProcessTaskForm";
             Text = "Ejecutar proceso";
             ResumeLayout(false);
             PerformLayout();

@@ -11,7 +11,7 @@ namespace ServerZero.Forms.Tasks
     /// Editor of a "Monitorear base de datos" task: the SQL Server, its login and the database,
     /// which Consultar lists from the server with that login.
     /// </summary>
-    public class TaskForm6 : BaseForms.xDefaultTaskForm
+    public class MonitorDataBaseTaskForm : BaseForms.xDefaultTaskForm
     {
         private TextBox ServidortextBox;
         private TextBox UsuariotextBox;
@@ -21,7 +21,7 @@ namespace ServerZero.Forms.Tasks
 
         protected override eTipoTarea TaskType => eTipoTarea.MONITOREAR_BASE_DE_DATOS;
 
-        public TaskForm6(CLS_Configuration_BAL ConfigurationBal) : base(ConfigurationBal)
+        public MonitorDataBaseTaskForm(CLS_Configuration_BAL ConfigurationBal) : base(ConfigurationBal)
         {
             InitializeComponent();
         }
@@ -155,10 +155,10 @@ namespace ServerZero.Forms.Tasks
             BaseDeDatospanel.Controls.Add(ConsultarsimpleButton);
             AddField("Base de datos:", BaseDeDatospanel).Anchor = AnchorStyles.Left | AnchorStyles.Right;
             // 
-            // TaskForm6
+            // MonitorDataBaseTaskForm
             // 
             ClientSize = new System.Drawing.Size(480, 198);
-            Name = "TaskForm6";
+            Name = "MonitorDataBaseTaskForm";
             Text = "Monitorear base de datos";
             ResumeLayout(false);
             PerformLayout();
