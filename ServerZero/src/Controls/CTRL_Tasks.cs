@@ -1,4 +1,5 @@
 using ServerZeroCore;
+using ServerZeroCore.EntityObjects;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -116,7 +117,7 @@ namespace ServerZero.Controls
             {
                 // Single quotes are doubled so the key stays a valid DataTable.Select literal,
                 // e.g. O'Brien becomes Key='O''Brien'. A null key is searched as an empty string.
-                DataRow[] foundRows = dtTasks.Select(string.Format("{0}='{1}'", "Key", (TaskKey ?? string.Empty).Replace("'", "''")));
+                DataRow[] foundRows = dtTasks.Select(string.Format("{0}='{1}'", CLS_Task_Info.FieldName.Key, (TaskKey ?? string.Empty).Replace("'", "''")));
                 if (foundRows != null && foundRows.Length > 0)
                 {
                     // The description is set before EditValue below for the same reason as in the
@@ -143,7 +144,7 @@ namespace ServerZero.Controls
                     DS_Configuration.TaskDataTable dtTasks = this.TareasgridControl.DataSource as DS_Configuration.TaskDataTable;
                     if (dtTasks != null && dtTasks.Rows.Count > 0)
                     {
-                        DataRow[] foundRows = dtTasks.Select(string.Format("{0}='{1}'", "Key", this.TaskpopupContainerEdit.EditValue.ToString().Replace("'", "''")));
+                        DataRow[] foundRows = dtTasks.Select(string.Format("{0}='{1}'", CLS_Task_Info.FieldName.Key, this.TaskpopupContainerEdit.EditValue.ToString().Replace("'", "''")));
                         if (foundRows != null && foundRows.Length > 0)
                         {
                             // The DataTable index is converted to a grid row handle, because the

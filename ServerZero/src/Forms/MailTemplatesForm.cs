@@ -29,7 +29,7 @@ namespace ServerZero.Forms
         private GridControl EmailgridControl;
         private GridView EmailgridView;
         private DevExpress.XtraGrid.Columns.GridColumn ClavegridColumn;
-        private DevExpress.XtraGrid.Columns.GridColumn NombregridColumn;
+        private DevExpress.XtraGrid.Columns.GridColumn ReceptoresgridColumn;
         private DevExpress.XtraGrid.Columns.GridColumn AsuntogridColumn;
 
         public MailTemplatesForm(CLS_Configuration_BAL ConfigurationBal)
@@ -239,7 +239,7 @@ namespace ServerZero.Forms
             EmailgridView = new GridView();
             ClavegridColumn = new DevExpress.XtraGrid.Columns.GridColumn();
             AsuntogridColumn = new DevExpress.XtraGrid.Columns.GridColumn();
-            NombregridColumn = new DevExpress.XtraGrid.Columns.GridColumn();
+            ReceptoresgridColumn = new DevExpress.XtraGrid.Columns.GridColumn();
             ((System.ComponentModel.ISupportInitialize)ribbonControl1).BeginInit();
             ((System.ComponentModel.ISupportInitialize)EmailgridControl).BeginInit();
             ((System.ComponentModel.ISupportInitialize)EmailgridView).BeginInit();
@@ -359,7 +359,7 @@ namespace ServerZero.Forms
             // 
             // EmailgridView
             // 
-            EmailgridView.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { ClavegridColumn, AsuntogridColumn, NombregridColumn });
+            EmailgridView.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] { ClavegridColumn, AsuntogridColumn, ReceptoresgridColumn });
             EmailgridView.GridControl = EmailgridControl;
             EmailgridView.Name = "EmailgridView";
             EmailgridView.OptionsBehavior.Editable = false;
@@ -390,14 +390,14 @@ namespace ServerZero.Forms
             AsuntogridColumn.VisibleIndex = 1;
             AsuntogridColumn.Width = 745;
             // 
-            // NombregridColumn
+            // ReceptoresgridColumn
             // 
-            NombregridColumn.Caption = "Receptores";
-            NombregridColumn.FieldName = "Receivers";
-            NombregridColumn.Name = "NombregridColumn";
-            NombregridColumn.Visible = true;
-            NombregridColumn.VisibleIndex = 2;
-            NombregridColumn.Width = 494;
+            ReceptoresgridColumn.Caption = "Receptores";
+            ReceptoresgridColumn.FieldName = "Receivers";
+            ReceptoresgridColumn.Name = "ReceptoresgridColumn";
+            ReceptoresgridColumn.Visible = true;
+            ReceptoresgridColumn.VisibleIndex = 2;
+            ReceptoresgridColumn.Width = 494;
             // 
             // MailTemplatesForm
             // 

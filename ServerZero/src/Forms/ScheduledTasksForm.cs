@@ -1,6 +1,5 @@
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using LORVAVEX.PROCNASA.BusinessLayer;
@@ -33,7 +32,7 @@ namespace ServerZero.Forms
     {
         private CLS_ServerZeroClient Client;
         private CLS_Configuration_BAL ConfigurationBal;
-        private int Port = 3578;
+        private int Port = GeneralProperties.DefaultPort;
         private DataTable dtScheduledTasks;
         private bool ConnectedWithService = false;
         private List<CLS_Client_Info> ClientsList;
@@ -69,7 +68,7 @@ namespace ServerZero.Forms
 
                 CLS_ServerZeroClient.Client_Info c = new CLS_ServerZeroClient.Client_Info()
                 {
-                    Id = "f4511e68-5489-47c4-ba17-c520719d3150",
+                    Id = GeneralProperties.ServerZeroGUI_ID,
                     Module = "ServerZero",
                     Name = "ServerZeroGUI",
                     Description = "Sistema disparador de tareas y monitoreo"
@@ -411,7 +410,7 @@ namespace ServerZero.Forms
                                 // only when the limit is above 0.
                                 if (showOcurrences && sTaskInfo.Ocurrences > 0 && executionInfo.Ocurrences >= sTaskInfo.Ocurrences)
                                 {
-                                    row["NextExecDate"] = string.Format("Ocurrencias finalizadas", new object[] { });
+                                    row["NextExecDate"] = "Ocurrencias finalizadas";
                                 }
                                 else
                                 {
@@ -683,8 +682,8 @@ namespace ServerZero.Forms
                                     // does not stop the sweep.
                                     try
                                     {
-                                        string i = Path.GetFileNameWithoutExtension(execFilePath);
-                                        if (ConfigurationBal.GetEntityScheduledTask(i) == null)
+                                        string scheduledTaskKey = Path.GetFileNameWithoutExtension(execFilePath);
+                                        if (ConfigurationBal.GetEntityScheduledTask(scheduledTaskKey) == null)
                                         {
                                             File.Delete(execFilePath);
                                         }
@@ -767,7 +766,7 @@ namespace ServerZero.Forms
                     {
                         string scheduleTaskKey = currentRow["Key"].ToString();
                         object objCurrentStatus = currentRow["Enabled"].ToString();
-                        bool enabledStatus = false; ;
+                        bool enabledStatus = false;
                         if (objCurrentStatus != null)
                         {
                             enabledStatus = Convert.ToBoolean(objCurrentStatus);
@@ -1055,7 +1054,7 @@ namespace ServerZero.Forms
                 return;
             }
             object objCurrentStatus = currentRow["Enabled"].ToString();
-            bool enabledStatus = false; ;
+            bool enabledStatus = false;
             if (objCurrentStatus != null)
             {
                 enabledStatus = Convert.ToBoolean(objCurrentStatus);

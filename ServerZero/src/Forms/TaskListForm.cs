@@ -250,7 +250,7 @@ namespace ServerZero.Forms
         }
 
         /// <summary>
-        /// Opens the editor form for the task type. Desconocida and any value not listed open
+        /// Opens the editor form for the task type. NINGUNO and any value not listed open
         /// nothing.
         /// </summary>
         private void TaskSelector(Enumeradores.eTipoTarea TaskType, CLS_Task_Info TaskInfo, Form Parent)

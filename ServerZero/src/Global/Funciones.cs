@@ -17,12 +17,12 @@ namespace ServerZero.Global
     internal class Funciones
     {
         #region - UIHelper: -
-        public static Point CalculateCenter(Point Location, Size Size1, Size Size2)
+        public static Point CalculateCenter(Point Location, Size FormSize, Size ParentSize)
         {
-            // Returns the top-left point that centres a box of Size1 on a box of Size2 placed at
-            // Location. Example: Location (100,100), Size1 400x300 and Size2 200x100 give (0,0).
-            // Odd size differences are truncated by integer division.
-            return new Point(Location.X - (Size1.Width-Size2.Width)/2, Location.Y-(Size1.Height - Size2.Height)/2);
+            // Returns the top-left point that centres a box of FormSize on a box of ParentSize
+            // placed at Location. Example: Location (100,100), FormSize 400x300 and ParentSize
+            // 200x100 give (0,0). Odd size differences are truncated by integer division.
+            return new Point(Location.X - (FormSize.Width-ParentSize.Width)/2, Location.Y-(FormSize.Height - ParentSize.Height)/2);
         }
         #endregion
         #region - UIEvents: -
@@ -101,8 +101,7 @@ namespace ServerZero.Global
             // The handle comes from the current mouse position, so it only reflects the intended
             // row when called from a mouse event.
             Point gridCoordinate = m_view.GridControl.PointToClient(System.Windows.Forms.Control.MousePosition);
-            GridView view = m_view;
-            GridHitInfo ghi = view.CalcHitInfo(gridCoordinate);
+            GridHitInfo ghi = m_view.CalcHitInfo(gridCoordinate);
             return ghi.RowHandle;
         }
         #endregion
@@ -254,18 +253,16 @@ namespace ServerZero.Global
                 // Each item is a caption, a numeric task type value from 1 to 8 and an image index
                 // equal to the value minus one. The TaskType column must hold these numbers for an
                 // item to match.
-                ImageComboBoxItem[] imageComboBoxItemsRange = new ImageComboBoxItem[] {
-                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Ejecutar aplicación", 1, 0),
-                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Ejecutar lista de tareas", 2, 1),
-                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Enviar correo", 3, 2),
-                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Enviar notificación push", 4, 3),
-                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Monitorear aplicación", 5, 4),
-                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Monitorear base de datos", 6, 5),
-                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Monitorear equipo en red", 7, 6),
-                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Ejecutar proceso", 8, 7)}
+                return new ImageComboBoxItem[] {
+                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Ejecutar aplicación", (int)Enumeradores.eTipoTarea.EJECUTAR_APLICACION, 0),
+                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Ejecutar lista de tareas", (int)Enumeradores.eTipoTarea.LISTA_DE_TAREAS, 1),
+                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Enviar correo", (int)Enumeradores.eTipoTarea.ENVIAR_CORREO, 2),
+                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Enviar notificación push", (int)Enumeradores.eTipoTarea.ENVIAR_NOTIFICACION_PUSH, 3),
+                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Monitorear aplicación", (int)Enumeradores.eTipoTarea.MONITOREAR_APLICACION, 4),
+                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Monitorear base de datos", (int)Enumeradores.eTipoTarea.MONITOREAR_BASE_DE_DATOS, 5),
+                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Monitorear equipo en red", (int)Enumeradores.eTipoTarea.MONITOREAR_EQUIPO_EN_RED, 6),
+                    new DevExpress.XtraEditors.Controls.ImageComboBoxItem("Ejecutar proceso", (int)Enumeradores.eTipoTarea.EJECUTAR_PROCESO, 7)}
                     ;
-
-                return imageComboBoxItemsRange;
             }
             catch (Exception ex)
             {
