@@ -252,12 +252,11 @@ namespace ServerZeroCore.DataLayer
                 // written and the file is saved.
                 Configuration.Task.Rows.Add(NewTaskRow);
 
-                // The group membership is rebuilt from TasksList under the newly generated key, so
+                // The group membership is written from TasksList under the newly generated key, so
                 // the caller's list items only need TaskKey set; a key the entity still carries is
                 // another task's and its membership is left alone.
                 if (TaskInfo.TaskType == eTipoTarea.LISTA_DE_TAREAS)
                 {
-                    DeleteTaskList(NewTaskRow.Key);
                     InsertTaskList(NewTaskRow.Key, TaskInfo.TasksList);
                 }
 
